@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the Animator's idle state manually by stepping its normalized time by speed each call.
+/// </summary>
+public class ForcePlayAnimation : MonoBehaviour
+{
+
+    Animator meca;
+    float f;
+    public float speed;
+	// Use this for initialization
+	void Start ()
+	{
+        meca = this.gameObject.GetComponent<Animator>();
+        // A repeat rate of 0 makes Unity run play every frame.
+        InvokeRepeating("play",0,0);
+    }
+    
+    void play()
+    {
+        f += speed;
+        meca.Play("idle",0,f);
+        
+    }
+}

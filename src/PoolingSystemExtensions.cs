@@ -1,0 +1,22 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Extension wrappers so a GameObject can call the PoolingSystem static helpers directly.
+/// </summary>
+public static class PoolingSystemExtensions
+{
+    public static void DestroyAPS(this GameObject myobject) {
+        PoolingSystem.DestroyAPS(myobject);
+    }
+
+    public static void PlayEffect(this GameObject particleEffect, int particlesAmount)
+    {
+        PoolingSystem.PlayEffect(particleEffect, particlesAmount);
+    }
+
+    public static void PlaySound(this GameObject soundSource)
+    {
+        PoolingSystem.PlaySound(soundSource);
+    }
+}
