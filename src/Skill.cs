@@ -37,7 +37,7 @@ public class Skill : MonoBehaviour {
 		Debug.Log ("Use Skill "+this.name);
 		if (allobj.Length !=0) {
 			// When allobj has entries, a random one replaces obj on every use.
-			obj = allobj.Rand<GameObject>();
+			obj = allobj.Rand();
 		}
 		if (obj != null) {
 			GameObject oo = (GameObject)GameObject.Instantiate (obj, transform.position, transform.rotation);

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class Basic_anim : MonoBehaviour
+{
+    public enum Direction_vector
+    {
+        forward,
+        back,
+        left,
+        right,
+        up,
+        down
+    }
+
+    public GameObject Target;
+    public GameObject Target_move;
+    public bool bot;
+    public int team;
+    public bool can_move = true;
+    public bool OnGroud;
+    public CharacterController car;
+    public Transform fake_target;
+
+    public void lookme(GameObject tt)
+    {
+        // Turns only about the vertical axis to face tt.
+        if (tt != null)
+        {
+            Vector3 lookPos = tt.transform.position - transform.position;
+            lookPos.y = 0;
+            if (lookPos != Vector3.zero)
+            {
+                transform.rotation = Quaternion.LookRotation(lookPos);
+            }
+        }
+    }
+}

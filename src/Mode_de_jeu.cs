@@ -1,0 +1,5 @@
+public enum Mode_de_jeu
+{
+    Cooperation,
+    Ffa
+}

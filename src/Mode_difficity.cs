@@ -1,0 +1,6 @@
+public enum Mode_difficity
+{
+    Facile,
+    Normal,
+    Difficile
+}

@@ -1,0 +1,6 @@
+public enum Option_Quality
+{
+    Low,
+    Medium,
+    Hight
+}

@@ -1,0 +1,20 @@
+public enum Show_Stat
+{
+    nothing,
+    atk,
+    life,
+    max_life,
+    mana,
+    level,
+    critique,
+    critique_factor,
+    rare,
+    rname,
+    description,
+    mtk,
+    def,
+    cost,
+    speed_atk,
+    speed_move,
+    dps
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class VolleyPlayer : MonoBehaviour
+{
+    public Animator meca;
+    public bool iambot;
+    public int team;
+    public bool Ontime;
+    public Transform Target;
+    public Vector3 start_pos;
+
+    void Start()
+    {
+        meca = gameObject.GetComponentInChildren<Animator>();
+        start_pos = transform.position;
+        if (Target == null)
+        {
+            Target = new GameObject().transform;
+            Target.name = "T" + transform.name;
+            Target.position = transform.position;
+        }
+    }
+
+    public void Resest()
+    {
+        transform.position = start_pos;
+        Target.position = start_pos;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class batiement : MonoBehaviour
+{
+    public int level = 1;
+}

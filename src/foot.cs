@@ -1,0 +1,6 @@
+public enum foot
+{
+    Runne,
+    Goalkick,
+    Touche
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class gWeapon : MonoBehaviour
+{
+    public int atk = 1;
+    public float fireRate = 0.2f;
+    public float timeRecharge = 1;
+    public int munition = 10;
+    public int munition_max = 10;
+
+    public GameObject bullet;
+    public Transform canon;
+    public float next_shoot;
+
+    public void oneshoot()
+    {
+        // One shot per fireRate seconds while the magazine holds any; the last one starts the reload.
+        if (Time.time < next_shoot || munition <= 0)
+        {
+            return;
+        }
+
+        next_shoot = Time.time + fireRate;
+        munition--;
+        if (munition == 0)
+        {
+            Invoke("recharge", timeRecharge);
+        }
+
+        if (bullet != null)
+        {
+            Transform pos = canon != null ? canon : transform;
+            GameObject go = Instantiate(bullet, pos.position, pos.rotation);
+            go.SetActive(true);
+        }
+    }
+
+    public void recharge()
+    {
+        munition = munition_max;
+    }
+}

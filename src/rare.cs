@@ -1,0 +1,9 @@
+public enum rare
+{
+    nothing,
+    Commun,
+    Rare,
+    Epic,
+    Legendary,
+    Star
+}
