@@ -309,7 +309,7 @@ void OnDisable (){
    public void SetPause()
    {
 
-    if (me != null)
+    if (easy.me != null)
 {
     // Pausing is refused once easy.me.isfinish is set.
     if (easy.me.isfinish) {
