@@ -198,6 +198,7 @@ public class BuyBt : MonoBehaviour ,IPointerDownHandler,IPointerUpHandler{
 		if (max == 0) {
 			
 			bt.interactable = false;
+			enabled = false;
 		}
 
 	}
