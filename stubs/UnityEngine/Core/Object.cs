@@ -83,6 +83,7 @@ namespace UnityEngine
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.activeSelfValue = source.activeSelf;
+            if (source.transform is RectTransform) copy.UseRectTransform();
             Transform st = source.transform, ct = copy.transform;
             map[st] = ct;
             ct.localPosition = st.localPosition; ct.localRotation = st.localRotation; ct.localScale = st.localScale;
