@@ -1,0 +1,143 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SceneBehavioursTests : Play
+{
+    manage m;
+    easy e;
+
+    void Level()
+    {
+        HudTests.NewSonman();
+        m = Make<manage>("manage");
+        e = HudTests.NewEasy();
+        e.player = new GameObject("player");
+    }
+
+    static T On<T>(GameObject go, Action<T> set = null) where T : Component
+    {
+        var c = go.AddComponent<T>();
+        if (set != null) set(c);
+        return c;
+    }
+
+    static GameObject Child(string name, GameObject parent, Vector3 at = default(Vector3))
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        go.transform.localPosition = at;
+        return go;
+    }
+
+    [Fact]
+    public void Level_objects_drain_and_regen_mana_pay_fall_back_vanish_take_the_smoke_and_hide_at_the_end()
+    {
+        Level();
+        Perso hero = null;
+        SpecialWeapon gun = null;
+        GameObject coin = null, lion = null, rock = null, truck = null, help = null;
+        Host.Build(() =>
+        {
+            hero = On<Perso>(new GameObject("hero"), p => { p.stat.mana = 50; p.enabled = false; });
+            gun = On<SpecialWeapon>(Child("gun", hero.gameObject), w => w.fx = Child("fx", w.gameObject));
+            On<AudioSource>(gun.gameObject);
+            coin = On<ForceRandom>(new GameObject("coin"), f => f.speed = 3).gameObject;
+            On<Rigidbody>(coin);
+            lion = On<ondistance>(new GameObject("lion")).gameObject;
+            rock = On<GroundSecure>(new GameObject("rock"), g => g.Vv = new Vector3(0, 5, 0)).gameObject;
+            truck = On<ParticuleMagnitude>(new GameObject("truck"), p => p.cout = 2).gameObject;
+            On<ParticleSystemRenderer>(Child("Smoke", truck));
+            help = On<Help_Active>(new GameObject("help"), h => h.doo = Help_Active.Do.GameEnd).gameObject;
+        });
+
+        Host.Seconds(0.5f);
+        float regen = hero.stat.mana;
+        Assert.True(regen > 50);
+        hero.secondary = true;
+        Host.Seconds(0.5f);
+        Assert.True(hero.stat.mana < regen);
+        Assert.True(m.HautFait.build > 0);
+        Assert.True(gun.fx.activeSelf);
+        float used = hero.stat.mana;
+        hero.secondary = false;
+        Host.Seconds(0.5f);
+        Assert.True(hero.stat.mana > used);
+        Assert.False(gun.fx.activeSelf);
+
+        Assert.Equal(1, m.money);
+        Assert.True(lion != null);
+        e.player.transform.position = new Vector3(26, 0, 0);
+        rock.transform.position = new Vector3(0, -60, 0);
+        Host.Frames(1);
+        Assert.True(lion == null);
+        Assert.Equal(new Vector3(0, 5, 0), rock.transform.position);
+
+        var smoke = Resources.Load<GameObject>("Smoke").GetComponent<ParticleSystemRenderer>().material;
+        Assert.Same(smoke, truck.transform.Find("Smoke").GetComponent<ParticleSystemRenderer>().material);
+        truck.transform.position += new Vector3(0, 0, 3);
+        Host.Frames(2);
+        Assert.True(truck.GetComponentInChildren<ParticleSystem>().emitCount >= 4);
+
+        e.isfinish = true;
+        Host.Frames(1);
+        Assert.False(help.activeSelf);
+        Host.Seconds(14);
+        Assert.True(coin == null);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void The_other_level_helpers_run_on_their_objects()
+    {
+        Level();
+        m.money = 10;
+        GameObject building = null, pin = null;
+        Animator body = null;
+        OuiSelect oui = null;
+        Lanceur cannon = null;
+        Host.Build(() =>
+        {
+            On<Camera>(new GameObject("cam") { tag = "MainCamera" });
+            On<Text>(On<Growup>(new GameObject("grow")).gameObject, t => t.GetComponent<Growup>().txt = t);
+            On<BoxCollider>(new GameObject("ground") { layer = 8 }, b => b.size = new Vector3(100, 1, 100));
+            building = On<batiement>(new GameObject("house")).gameObject;
+            oui = On<OuiSelect>(new GameObject("panel"), o =>
+            {
+                o.bt_level = On<Button>(Child("level", o.gameObject));
+                o.txt_level = On<Text>(Child("txt", o.gameObject));
+            });
+            pin = On<hitdown>(new GameObject("pin"), h => h.layer = 1 << 8).gameObject;
+            On<MagicFix>(new GameObject("post"), f => f.canBuildLayers = 1 << 8).transform.position = new Vector3(0, 4, 0);
+            On<fast_move>(new GameObject("mover"), f => f.target = new GameObject("goal"));
+            On<LinkObj>(new GameObject("link"), l => l.obj = new GameObject("off"));
+            var unit = new GameObject("unit");
+            On<info>(unit);
+            On<SpriteRenderer>(On<Team_Color>(Child("ring", unit)).gameObject);
+            On<UVmove>(On<materialemision>(On<MeshRenderer>(new GameObject("wheel")).gameObject).gameObject, u => u.speed = 1);
+            On<UIAnimation>(Child("marker", On<RectTransform>(new GameObject("frame"), r => r.sizeDelta = new Vector2(200, 100)).gameObject), u => u.rotation_around_parent = true);
+            On<LookCam>(new GameObject("sign"));
+            On<particuleScale>(On<ParticleSystem>(new GameObject("sparks")).gameObject);
+            body = On<Animator>(Child("body", On<Perso>(new GameObject("hero"), p => p.enabled = false).gameObject));
+            foreach (var t in new[] { typeof(MecaMagnitude), typeof(mecaenable), typeof(messca), typeof(ForcePlayAnimation), typeof(Myk), typeof(AnimationClipOverrides), typeof(test_rez), typeof(RagDollHelp), typeof(ShareSocial), typeof(newteam) })
+                body.gameObject.AddComponent(t);
+            cannon = On<Lanceur>(new GameObject("cannon"), l => l.Obj = On<SphereCollider>(new GameObject("ball")).gameObject);
+            On<BoxCollider>(cannon.gameObject);
+        });
+        e.obj_select = building;
+        Host.Seconds(4);
+        oui.bt_level.onClick.Invoke();
+        cannon.Create_Obj();
+        body.GetComponent<AnimationClipOverrides>().Init(body);
+        Host.Send(body.gameObject, "OnAnimatorIK");
+        Host.Frames(5);
+
+        Assert.Equal(2, building.GetComponent<batiement>().level);
+        Assert.Equal(9, m.money);
+        Assert.Equal("2", oui.txt_level.text);
+        Assert.Equal(new Vector3(0, 0.5f, 0), pin.transform.position);
+        Assert.Equal(1f, body.GetIKPositionWeight(AvatarIKGoal.RightHand));
+        Assert.Empty(Host.Errors);
+    }
+}
