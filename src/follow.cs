@@ -5,7 +5,6 @@ public class follow : MonoBehaviour
     public GameObject target;
     public Vector3 offset = new Vector3(0, 10, -10);
     public float lerp_move = 5;
-    public bool look = true;
 
     void LateUpdate()
     {
@@ -16,9 +15,6 @@ public class follow : MonoBehaviour
 
         Vector3 pos = target.transform.position + offset;
         transform.position = Vector3.Lerp(transform.position, pos, Time.deltaTime * lerp_move);
-        if (look)
-        {
-            transform.LookAt(target.transform.position);
-        }
+        transform.LookAt(target.transform.position);
     }
 }
