@@ -31,7 +31,6 @@ public class evo : MonoBehaviour
 
     [Header("Fx")]
     public AudioSource son_atk;
-    public AudioSource son_merge;
     public GameObject explo;
     public GameObject magi;
 
@@ -45,10 +44,7 @@ public class evo : MonoBehaviour
 
     public void play_sound()
     {
-        if (son_merge != null)
-        {
-            son_merge.Play();
-        }
+        son_atk.Play();
     }
 
     public GameObject create_dino(int iam, int lvl, Vector3 pos)
@@ -58,6 +54,41 @@ public class evo : MonoBehaviour
         u.iam = iam;
         u.lvl = lvl;
         go.SetActive(true);
+        u.create_gui();
         return go;
+    }
+
+    // The pointer picks a creature up, carries it at its depth and releases it with drop.
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            foreach (RaycastHit hit in Physics.RaycastAll(Camera.main.ScreenPointToRay(Input.mousePosition)))
+            {
+                if (hit.collider.GetComponent<unit>() != null)
+                {
+                    Select = hit.collider.gameObject;
+                    Select.GetComponent<unit>().canmove = false;
+                    break;
+                }
+            }
+        }
+
+        if (Select == null)
+        {
+            return;
+        }
+
+        Vector3 pos = Input.mousePosition;
+        pos.z = Camera.main.WorldToScreenPoint(Select.transform.position).z;
+        Select.transform.position = Camera.main.ScreenToWorldPoint(pos);
+
+        if (Input.GetMouseButtonUp(0))
+        {
+            unit u = Select.GetComponent<unit>();
+            Select = null;
+            u.canmove = true;
+            u.drop();
+        }
     }
 }
