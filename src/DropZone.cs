@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-public class DropZone : MonoBehaviour
+public class DropZone : MonoBehaviour, IDropHandler
 {
     public bool shop;
     public bool candrag = true;
@@ -23,5 +24,11 @@ public class DropZone : MonoBehaviour
             }
         }
         count = igot.Count;
+    }
+
+    // A card let go over this zone comes back here at the end of its drag.
+    public void OnDrop(PointerEventData eventData)
+    {
+        eventData.pointerDrag.GetComponent<Item>().parentToReturnTo = transform;
     }
 }

@@ -98,7 +98,7 @@ public class Item : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
 		// Money is not checked here; OnPointerDown and Candrag in Update gate purchases.
 		invo.me.money -= loot.stat.cost;
 		
-		invo.me.Info2 ("buy" + loot.stat.rname + " for +" + loot.stat.sell);
+		invo.me.Info2 ("buy" + loot.stat.rname + " for +" + loot.stat.cost);
 		invo.me.son_sell.Play ();
 		drop.refresh ();
 

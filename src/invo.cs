@@ -48,37 +48,75 @@ public class invo : MonoBehaviour
 
     public void Info2(string s)
     {
-        if (txt_info != null)
-        {
-            txt_info.text = s;
-        }
+        txt_info.text = s;
     }
 
+    // Opens the cards once they have started: every zone counts what it holds.
     public void TryOpen()
     {
+        refresh();
     }
 
+    // A card whose zone changed since it last looked checks the change (buy, sell, skill); then the zones count again.
     public void global_change()
     {
+        foreach (Item it in FindObjectsOfType<Item>())
+        {
+            DropZone zone = it.GetComponentInParent<DropZone>();
+            if (it.lastdrop != null && zone != it.lastdrop)
+            {
+                it.drop = zone;
+                it.check_change();
+            }
+        }
+        refresh();
     }
 
     public void refresh()
     {
+        foreach (DropZone zone in FindObjectsOfType<DropZone>())
+        {
+            zone.refresh();
+        }
     }
 
+    // With both craft slots filled, the result zone offers the food the customer wants.
     public void check_for_craft()
     {
+        craft2.refresh();
+        craft3.refresh();
+        if (craft2.igot.Count == 0 || craft3.igot.Count == 0)
+        {
+            return;
+        }
+        iwant = FindObjectOfType<Iwant>();
+        crafted = Instantiate(all_food[iwant.need], result.transform).GetComponent<Item>();
+        crafted.result_craft = true;
+        result.refresh();
     }
 
+    // The result was dragged out of its zone: it uses up both ingredients.
     public void craft_finish()
     {
+        if (crafted == null || crafted.transform.parent == result.transform)
+        {
+            return;
+        }
+        Destroy(craft2.igot[0].gameObject);
+        Destroy(craft3.igot[0].gameObject);
+        crafted = null;
+        global_change();
     }
 
     public void dez_item(Item it)
     {
+        Destroy(it.gameObject);
+        refresh();
     }
 
     public void drop_this_loot(int iam)
     {
+        Instantiate(all_food[iam], zone_hand.transform);
+        refresh();
     }
 }

@@ -12,5 +12,8 @@ namespace UnityEngine.EventSystems
 
         // Screen position of the pointer, in pixels.
         public Vector2 position { get; set; }
+
+        // The object being dragged.
+        public GameObject pointerDrag { get; set; }
     }
 }
