@@ -95,16 +95,15 @@ public class invo : MonoBehaviour
         result.refresh();
     }
 
-    // The result was dragged out of its zone: it uses up both ingredients.
+    // A result card ended its drag: out of the result zone, it uses up both ingredients.
     public void craft_finish()
     {
-        if (crafted == null || crafted.transform.parent == result.transform)
+        if (crafted != null && crafted.transform.parent != result.transform)
         {
-            return;
+            Destroy(craft2.igot[0].gameObject);
+            Destroy(craft3.igot[0].gameObject);
+            crafted = null;
         }
-        Destroy(craft2.igot[0].gameObject);
-        Destroy(craft3.igot[0].gameObject);
-        crafted = null;
         global_change();
     }
 
