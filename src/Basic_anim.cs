@@ -21,6 +21,22 @@ public class Basic_anim : MonoBehaviour
     public CharacterController car;
     public Transform fake_target;
 
+    void Awake()
+    {
+        if (car == null)
+        {
+            car = GetComponent<CharacterController>();
+        }
+    }
+
+    void Update()
+    {
+        if (car != null)
+        {
+            OnGroud = car.isGrounded;
+        }
+    }
+
     public void lookme(GameObject tt)
     {
         // Turns only about the vertical axis to face tt.

@@ -24,7 +24,7 @@ public class Level : MonoBehaviour
     public Vector2 vcount;
     public bool ready;
     /// <summary>
-    /// Builds countgg waves from the pools, then starts the once-a-second spawn check. Spawn, obj
+    /// Builds countgg waves from the pools. Spawn, obj
     /// and Obj_boss must be non-empty, and countgg must be at least 1 or the boss step indexes an
     /// empty list.
     /// </summary>
@@ -57,7 +57,6 @@ public class Level : MonoBehaviour
         lvl[lastboss].boss = true;
         lvl[lastboss].obj = Obj_boss[UnityEngine.Random.Range(0, Obj_boss.Count)];
         lvl[lastboss].life *= 2;
-        InvokeRepeating("repeat", 1, 1);
     }
     IEnumerator Start()
     {
@@ -65,6 +64,7 @@ public class Level : MonoBehaviour
         {
             go();
         }
+        InvokeRepeating("repeat", 1, 1);
         yield return new WaitForSeconds(1f);
         ready = true;
     }

@@ -86,7 +86,7 @@ public class moba : MonoBehaviour {
     {
         if (!easy.me.isfinish)
         {
-            easy.me.StartCoroutine("doatk", 1);
+            easy.me.StartCoroutine(new Global_event().doatk(1));
             StartCoroutine("use_def", 1);
             // Reschedules itself until the match is finished.
             Invoke("bot_play", Random.Range(1f, 1.5f));

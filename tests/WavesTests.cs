@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+
+public class WavesTests : Play
+{
+    static GameObject Prefab(string name, System.Action<GameObject> add)
+    {
+        using (Host.Assets())
+        {
+            var go = new GameObject(name);
+            add(go);
+            return go;
+        }
+    }
+
+    static bot[] Bots() { return Object.FindObjectsOfType<bot>(); }
+
+    [Fact]
+    public void Level_spawns_each_wave_once_the_last_is_gone_then_the_boss_and_stops()
+    {
+        Make<manage>("manage", m => m.inlevel = 4);
+        var spawn = Prefab("Spawn", g => { });
+        var zombie = Prefab("Zombie", g => g.AddComponent<bot>());
+        var chief = Prefab("Chief", g => g.AddComponent<bot>());
+        var level = Make<Level>("Level", l => l.lvl = new List<Level.niveau>
+        {
+            new Level.niveau { spawn = spawn, obj = zombie, life = 1, count = 0 },
+            new Level.niveau { spawn = spawn, obj = zombie, life = 3, count = 2 },
+            new Level.niveau { spawn = spawn, obj = chief, life = 5, boss = true },
+        });
+
+        Host.Seconds(2.1f);
+        var wave = Bots();
+        Assert.Equal(new[] { 0, 1, 2 }, wave.Select(b => b.iam).OrderBy(i => i));
+        Assert.All(wave, b => Assert.Equal(3, b.life));
+        Assert.All(wave, b => Assert.Equal("Spawn(Clone)", b.follow.name));
+        Host.Seconds(2);
+        Assert.Equal(3, Bots().Length);
+
+        foreach (var b in wave) Object.Destroy(b.gameObject);
+        Host.Seconds(1.1f);
+        var boss = Assert.Single(Bots());
+        Assert.True(boss.boss);
+        Assert.Equal(5 + 4, boss.life);
+
+        Object.Destroy(boss.gameObject);
+        Host.Seconds(2);
+        Assert.Empty(Bots());
+        Assert.Equal(2, level.count);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Moba_buys_units_with_each_sides_money_attacks_through_the_global_event_and_ends_at_60_s_by_count()
+    {
+        Make<manage>("manage");
+        var arena = Make<easy>("easy", e => e.create_car = e.create_player = e.create_boss = Tagg.erase);
+        Make<Transform>("PLAYER");
+        Make<Transform>("FLAG BOSS", t => t.position = new Vector3(0, 0, 1));
+        Make<Transform>("Respawn", t => t.tag = "Respawn");
+        Make<Transform>("Finish", t => { t.tag = "Finish"; t.position = new Vector3(0, 0, 1); });
+        var unit = Prefab("Unit", g => { g.AddComponent<NavMeshAgent>(); g.AddComponent<Mobu>(); });
+        var arrow = Prefab("Arrow", g => g.AddComponent<ggrenade>());
+        var battle = Make<moba>("moba", m =>
+        {
+            m.Count_Unit = 2;
+            m.grenadier = arrow;
+            m.team = new List<moba.Team>
+            {
+                new moba.Team { money = 20, unit = new List<GameObject> { unit }, all = new List<GameObject>(), txt_score = new GameObject("score0").AddComponent<Text>() },
+                new moba.Team { money = 20, unit = new List<GameObject> { unit }, all = new List<GameObject>(), txt_score = new GameObject("score1").AddComponent<Text>() },
+            };
+        });
+
+        Host.Seconds(0.6f);
+        var pla = battle.team[0].all;
+        var bots = battle.team[1].all;
+        Assert.Equal(2, pla.Count);
+        Assert.All(pla, u => { Assert.Equal("pla", u.name); Assert.Equal(8, u.layer); Assert.Equal(0, u.GetComponent<Mobu>().team); });
+        var bot = Assert.Single(bots);
+        Assert.Equal("bot", bot.name);
+        Assert.Equal(9, bot.layer);
+        Assert.Equal(1, bot.GetComponent<Mobu>().team);
+        Assert.Equal(0, battle.team[0].money);
+        Assert.Equal(9, battle.team[1].money);
+
+        pla[0].GetComponent<Mobu>().Target_close = bot.transform;
+        battle.bot_play();
+        Assert.True(bot.GetComponent<Mobu>().isdead);
+        Assert.Equal(1, battle.team[0].score);
+        Assert.Equal(1, arena.score);
+        Host.Frames(1);
+        Assert.Equal("1", battle.team[0].txt_score.text);
+
+        Host.Seconds(58.8f);
+        Assert.False(arena.isfinish);
+        Assert.Empty(Host.Errors);
+        Host.Seconds(1.8f);
+        Assert.True(arena.isfinish);
+        Assert.True(arena.youwin);
+    }
+}
