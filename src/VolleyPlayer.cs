@@ -8,6 +8,7 @@ public class VolleyPlayer : MonoBehaviour
     public bool Ontime;
     public Transform Target;
     public Vector3 start_pos;
+    public float speed = 5;
 
     void Start()
     {
@@ -19,6 +20,12 @@ public class VolleyPlayer : MonoBehaviour
             Target.name = "T" + transform.name;
             Target.position = transform.position;
         }
+    }
+
+    // Walks toward its Target, which VolleyTeam moves to where the ball comes down.
+    void Update()
+    {
+        transform.position = Vector3.MoveTowards(transform.position, Target.position, speed * Time.deltaTime);
     }
 
     public void Resest()

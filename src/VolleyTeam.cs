@@ -96,7 +96,7 @@ public class VolleyTeam : MonoBehaviour
     }
     public Vector3 random_pos_in_bounds(Collider c)
     {
-        Vector3 p = c.transform.position;
+        Vector3 p = Vector3.zero;
         Bounds z = c.bounds;
         Debug.Log(z.max.x);
         p.x += Random.Range(z.min.x, z.max.x);
