@@ -34,4 +34,16 @@ public class Basic_anim : MonoBehaviour
             }
         }
     }
+
+    public float speed = 3;
+
+    // A bot free to move runs at its Target (the ball, or the point sport gives it).
+    void FixedUpdate()
+    {
+        if (bot && can_move && Target != null)
+        {
+            lookme(Target);
+            transform.position = Vector3.MoveTowards(transform.position, Target.transform.position, speed * Time.deltaTime);
+        }
+    }
 }

@@ -89,11 +89,12 @@ public class BallGamesTests : Play
     [Fact]
     public void A_pass_goes_to_the_nearest_teammate()
     {
-        var ps = Match((0, false, 0, 0), (0, true, -5, 8), (0, true, -2, -4), (1, true, 9, 9));
+        var ps = Match((0, false, 0, 0), (0, true, 0, 0), (0, true, 20, 20), (1, true, 9, 9));
+        Assert.NotEqual(new Vector3(20, 0, 20), ps[2].transform.position);
         Touch(ps[0]);
         ETCInput.Press("pass");
         Host.Frames(2);
-        Near(new Vector3(0.6f, 0, -0.8f) * 1.5f, ball.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(1.5f, 0, 0), ball.GetComponent<Rigidbody>().velocity);
         Assert.Null(game.controler);
         Assert.Empty(Host.Errors);
     }
