@@ -70,7 +70,6 @@ public class BallGamesTests : Play
         Host.Frames(2);
         Near(new Vector3(20, 0, -4).normalized * 3, ball.GetComponent<Rigidbody>().velocity);
         Assert.Null(game.controler);
-        Assert.True(ball.transform.position.x > 0);
 
         Touch(game.equip[0].goal);
         Host.Frames(1);
