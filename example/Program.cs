@@ -163,11 +163,9 @@ static class Program
     static void Show()
     {
         Console.WriteLine("== scene: " + SceneManager.GetActiveScene().name + (Time.timeScale == 0 ? " (paused)" : ""));
-        foreach (var canvas in Object.FindObjectsOfType<Canvas>())
-        {
-            var panels = canvas.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.childCount > 0 && t.GetComponent<Button>() == null);
-            Console.WriteLine("panels: " + string.Join(", ", panels.Select(t => t.name)));
-        }
+        var panels = Object.FindObjectsOfType<Canvas>().SelectMany(c => c.transform.Cast<Transform>())
+            .Where(t => t.gameObject.activeSelf && t.childCount > 0 && t.GetComponent<Button>() == null);
+        Console.WriteLine("panels: " + string.Join(", ", panels.Select(t => t.name)));
         var texts = Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text) && t.GetComponentInParent<Button>() == null);
         Console.WriteLine("texts: " + string.Join(" | ", texts.Select(t => t.name + ": " + t.text.Replace("\n", " "))));
         var buttons = Object.FindObjectsOfType<Button>().OrderBy(b => b.transform.GetSiblingIndex());
