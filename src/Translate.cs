@@ -33,16 +33,19 @@ public class Translate : MonoBehaviour
         read = FindObjectOfType<Read_Text>();
         txt = gameObject.GetComponent<Text>();
         readme();
+        for (int a = 0; a < 12; a++)
+        {
+            all.Add(new AllLangue());
+        }
         yield return new WaitForSeconds(3);
         // Index a is both the Langue value and the slot in all, so the enum order and the file
         // numbering must stay in step.
         for (int a = 0; a < 12; a++)
         {
-            all.Add(new AllLangue());
             lang = (Langue)a;
             foreach (string s in str)
             {
-                StartCoroutine(Process(dotext(), s));
+                yield return StartCoroutine(Process(dotext(), s));
             }
         }
 
