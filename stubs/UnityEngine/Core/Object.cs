@@ -79,6 +79,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
         {
             var copy = new GameObject(source.name);
+            if (source.transform is RectTransform) copy.UseRectTransform();
             map[source] = copy;
             copy.tag = source.tag;
             copy.layer = source.layer;

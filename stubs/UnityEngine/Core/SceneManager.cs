@@ -63,6 +63,7 @@ namespace UnityEngine.SceneManagement
             Action build;
             if (builders.TryGetValue(name, out build)) Host.Build(build);
             if (sceneLoaded != null) sceneLoaded(active, LoadSceneMode.Single);
+            foreach (var go in Host.SceneObjects()) if (go.activeInHierarchy) Host.Send(go, "OnLevelWasLoaded", active.buildIndex);
         }
         internal static void ResetScenes()
         {
