@@ -84,11 +84,10 @@ namespace UnityEngine
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.activeSelfValue = source.activeSelf;
-            if (source.transform is RectTransform) copy.UseRectTransform();
             Transform st = source.transform, ct = copy.transform;
             map[st] = ct;
             ct.localPosition = st.localPosition; ct.localRotation = st.localRotation; ct.localScale = st.localScale;
-            if (st is RectTransform && ct is RectTransform) ((RectTransform)ct).CopyRect((RectTransform)st);
+            if (st is RectTransform) ((RectTransform)ct).CopyRect((RectTransform)st);
             foreach (var c in source.components)
             {
                 if (c is Transform) continue;
