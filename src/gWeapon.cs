@@ -8,9 +8,7 @@ public class gWeapon : MonoBehaviour
     public int munition = 10;
     public int munition_max = 10;
 
-    public GameObject bullet;
-    public Transform canon;
-    public float next_shoot;
+    float next_shoot;
 
     public void oneshoot()
     {
@@ -25,13 +23,6 @@ public class gWeapon : MonoBehaviour
         if (munition == 0)
         {
             Invoke("recharge", timeRecharge);
-        }
-
-        if (bullet != null)
-        {
-            Transform pos = canon != null ? canon : transform;
-            GameObject go = Instantiate(bullet, pos.position, pos.rotation);
-            go.SetActive(true);
         }
     }
 
