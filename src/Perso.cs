@@ -1266,13 +1266,12 @@ public class Perso : MonoBehaviour, Itake<Perso,float>
 
 		boost.force.x =  Mathf.MoveTowards(boost.force.x,0,Time.fixedDeltaTime*boost.force.z) ;
 
-		// Boost recharges itself. Once the forward push has fully decayed, go_boost is still true,
-		// so Set_Boost runs again every physics step. Only the can_boost and go_boost flags gate
-		// it.
-		if(boost.force.x == 0 && boost.go_boost == true)
+		// Boost recharges itself: once the forward push has fully decayed, go_boost is set again so
+		// the next Set_Boost pushes.
+		if(boost.force.x == 0 && boost.go_boost == false)
 		{
 
-		Set_Boost();
+		boost.go_boost = true;
 		}
 	}
 

@@ -39,7 +39,7 @@ public class WalkHere : MonoBehaviour
         if (target != null)
         {
             rig.velocity = transform.forward * speed * Time.deltaTime;
-            Vector3 look = target.position - transform.position;
+            Vector3 look = target.position;
             look.y = transform.position.y;
             transform.LookAt(look);
         }

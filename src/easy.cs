@@ -372,6 +372,11 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
 
     public void perso_dead()
     {
+        if(boss!=null && boss.GetComponent<Perso>()!=null && boss.GetComponent<Perso>().stat.dead)
+        {
+            youwin = true;
+            Finish();
+        }
     }
 
 
