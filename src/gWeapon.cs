@@ -39,4 +39,9 @@ public class gWeapon : MonoBehaviour
     {
         munition = munition_max;
     }
+
+    public void letsgo()
+    {
+        Destroy(gameObject);
+    }
 }

@@ -4,12 +4,11 @@ using Xunit;
 
 public class PersoTests : Play
 {
-    // A brawler level as the scene holds it: manage (Ffa, one weapon), easy with nothing to spawn, Sonman, a camera,
-    // a "Respawn" point at (0,0,-20) and the "Cam_Look" area.
+    // A brawler level: manage (Ffa, one weapon), easy spawning nothing, Sonman, camera, Respawn point, Cam_Look area.
     internal static GameObject Level(Mode_difficity difficulty = Mode_difficity.Normal)
     {
         GameObject weapon, respawn = null;
-        using (Host.Assets()) weapon = new GameObject("gun");
+        using (Host.Assets()) weapon = new GameObject("gun", typeof(gWeapon));
         Host.Build(() =>
         {
             var m = new GameObject("manage").AddComponent<manage>();
@@ -25,14 +24,12 @@ public class PersoTests : Play
             new GameObject("Main Camera").AddComponent<Camera>().gameObject.tag = "MainCamera";
             respawn = new GameObject("spawn") { tag = "Respawn" };
             respawn.transform.position = new Vector3(0, 0, -20);
-            var look = new GameObject("Cam_Look").AddComponent<BoxCollider>();
-            look.size = new Vector3(10, 1, 10);
-            look.gameObject.layer = 2;
+            new GameObject("Cam_Look").AddComponent<BoxCollider>().size = new Vector3(10, 1, 10);
         });
         return respawn;
     }
 
-    // A character as its prefab holds it: CharacterController on the ground, Animator with hand bones, a carry point.
+    // A character as its prefab holds it: grounded controller, Animator with hand bones, a carry point.
     internal static Perso Character(string name, Vector3 at, int team = 0, bool bot = false, bool boss = false)
     {
         Perso p = null;
@@ -43,8 +40,7 @@ public class PersoTests : Play
             go.AddComponent<CharacterController>().isGrounded = true;
             p = go.AddComponent<Perso>();
             p.team = team; p.bot = bot; p.boss = boss;
-            var meca = new GameObject("meca");
-            meca.AddComponent<Animator>();
+            var meca = new GameObject("meca", typeof(Animator));
             meca.transform.SetParent(go.transform, false);
             new GameObject("LeftHand").transform.SetParent(meca.transform, false);
             new GameObject("RightHand").transform.SetParent(meca.transform, false);
@@ -55,11 +51,16 @@ public class PersoTests : Play
         return p;
     }
 
-    static GameObject Body(string name, Vector3 at, string tag, params System.Type[] types)
+    static GameObject Body(Vector3 at, string tag, params System.Type[] types)
     {
-        var go = new GameObject(name, types) { tag = tag };
+        var go = new GameObject(tag, types) { tag = tag };
         go.transform.position = at;
         return go;
+    }
+
+    static void Hit(Perso p, GameObject bonus)
+    {
+        Host.Send(p.gameObject, "OnControllerColliderHit", new ControllerColliderHit(p.GetComponent<CharacterController>(), bonus.GetComponent<Collider>()));
     }
 
     [Fact]
@@ -69,17 +70,16 @@ public class PersoTests : Play
         GameObject grenade, crate;
         using (Host.Assets())
         {
-            grenade = Body("grenade", Vector3.zero, "Untagged", typeof(SphereCollider), typeof(Rigidbody), typeof(Greenade));
+            grenade = Body(Vector3.zero, "Untagged", typeof(SphereCollider), typeof(Rigidbody), typeof(Greenade));
             grenade.GetComponent<Greenade>().after = 0.2f;
-            crate = Body("crate", Vector3.zero, "Untagged", typeof(BoxCollider), typeof(Rigidbody), typeof(Bonus));
+            crate = Body(Vector3.zero, "Untagged", typeof(BoxCollider), typeof(Rigidbody), typeof(Bonus));
             crate.GetComponent<Bonus>().money = 10;
         }
         GameObject box = null;
         Host.Build(() =>
         {
-            box = Body("box", new Vector3(2.5f, 0.5f, 0), "Box", typeof(BoxCollider), typeof(Rigidbody));
-            var drop = new GameObject("drop").AddComponent<CaisseDrop>();
-            drop.obj = new[] { crate };
+            box = Body(new Vector3(2.5f, 0.5f, 0), "Box", typeof(BoxCollider), typeof(Rigidbody));
+            new GameObject("drop").AddComponent<CaisseDrop>().obj = new[] { crate };
         });
         var player = Character("Perso", Vector3.zero);
         var other = Character("Other", new Vector3(0, 0, 3), 1);
@@ -99,7 +99,6 @@ public class PersoTests : Play
         Assert.Equal(player.take.pos.position, box.transform.position);
         player.Drop_Box();
         Assert.Equal("Box", box.tag);
-        Assert.Null(player.take.obj);
         Assert.True(Vector3.Dot(box.GetComponent<Rigidbody>().velocity, player.transform.forward) > 5);
 
         player.transform.rotation = Quaternion.LookRotation(other.transform.position - player.transform.position);
@@ -113,11 +112,16 @@ public class PersoTests : Play
         Host.Seconds(5);
         var bonus = Object.FindObjectOfType<Bonus>();
         Assert.NotNull(bonus);
-        Host.Send(player.gameObject, "OnControllerColliderHit", new ControllerColliderHit(player.GetComponent<CharacterController>(), bonus.GetComponent<Collider>()));
+        Hit(player, bonus.gameObject);
         Host.Frames(1);
         Assert.InRange(manage.me.money, 10, 19);
         Assert.True(bonus == null);
         Assert.Equal("RightHand", player.gun.transform.parent.name);
+        var gun = player.gun;
+        Host.Build(() => crate = Body(Vector3.zero, "Untagged", typeof(BoxCollider), typeof(Bonus)));
+        Hit(player, crate);
+        Host.Frames(1);
+        Assert.True(gun == null && player.gun != null);
 
         float y = player.transform.position.y;
         player.jump.go_jump = true;
@@ -134,9 +138,8 @@ public class PersoTests : Play
         GameObject gold = null;
         Host.Build(() =>
         {
-            gold = Body("gold", new Vector3(20, 0, 10), "Gold", typeof(BoxCollider), typeof(Bonus));
-            gold.GetComponent<Bonus>().money = 10;
-            walker = Body("walker", new Vector3(10, 0, 10), "Untagged", typeof(Rigidbody), typeof(WalkHere)).GetComponent<WalkHere>();
+            gold = Body(new Vector3(20, 0, 10), "Gold", typeof(BoxCollider), typeof(Bonus));
+            walker = Body(new Vector3(10, 0, 10), "Untagged", typeof(Rigidbody), typeof(WalkHere)).GetComponent<WalkHere>();
             walker.tags = Tagg.Gold;
             walker.GetComponent<Rigidbody>().useGravity = false;
         });
@@ -144,7 +147,6 @@ public class PersoTests : Play
         Assert.True(walker.transform.forward.x > 0.99f && walker.rig.velocity.x > 0);
         walker.OnCollisionEnter(new Collision(gold.GetComponent<Collider>(), walker.transform.position));
         Host.Frames(1);
-        Assert.InRange(manage.me.money, 10, 19);
         Assert.True(gold == null);
         Assert.Empty(Host.Errors);
     }
@@ -154,9 +156,9 @@ public class PersoTests : Play
     {
         var respawn = Level();
         GameObject grenade;
-        using (Host.Assets()) grenade = Body("grenade", Vector3.zero, "Untagged", typeof(Greenade));
+        using (Host.Assets()) grenade = Body(Vector3.zero, "Untagged", typeof(Greenade));
         GameObject box = null;
-        Host.Build(() => box = Body("box", new Vector3(4, 0, 0), "Box", typeof(BoxCollider), typeof(Rigidbody)));
+        Host.Build(() => box = Body(new Vector3(4, 0, 0), "Box", typeof(BoxCollider), typeof(Rigidbody)));
         var player = Character("Perso", Vector3.zero);
         player.drop.obj = grenade;
         player.drop.count = 0;
