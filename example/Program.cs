@@ -112,10 +112,13 @@ static class Program
             m.Next_Level = new[] { "Level3", "Level1", "Level2" };
             m.opt_mode = Mode_de_jeu.Ffa;
             var s = new GameObject("Sonman").AddComponent<Sonman>();
+            s.mix = new UnityEngine.Audio.AudioMixer();
+            s.Muse = s.gameObject.AddComponent<AudioSource>();
             foreach (Sonnore so in Enum.GetValues(typeof(Sonnore)))
             {
                 var src = new GameObject(so.ToString()).AddComponent<AudioSource>();
                 src.transform.SetParent(s.transform);
+                src.clip = new AudioClip { name = so.ToString() };
                 s.All.Add(new Sonman.all_son { typ = so, son = new List<AudioSource> { src } });
             }
         });
