@@ -9,9 +9,6 @@ namespace UnityEngine
     {
         public static readonly List<string> openedURLs = new List<string>();
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static int targetFrameRate { get; set; }
         public static string persistentDataPath
         {
             get { return Environment.GetEnvironmentVariable("UNITY_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save"); }

@@ -300,7 +300,6 @@ namespace UnityEngine
             if (w is WaitForSeconds) return Time.time >= co.until;
             if (w is CustomYieldInstruction) return !((CustomYieldInstruction)w).keepWaiting;
             if (w is Coroutine) return ((Coroutine)w).done;
-            if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
             return true;
         }
         static void Resume(string phase)

@@ -15,12 +15,6 @@ namespace UnityEngine.SceneManagement
         internal int index;
         public string name { get { return sceneName; } }
         public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return sceneName != null; } }
-        public bool IsValid() { return sceneName != null; }
-        public GameObject[] GetRootGameObjects()
-        {
-            return Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject).ToArray();
-        }
     }
 
     public static class SceneManager
@@ -31,8 +25,6 @@ namespace UnityEngine.SceneManagement
         static string pending;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return buildList.Length; } }
 
         public static Scene GetActiveScene() { return active; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }

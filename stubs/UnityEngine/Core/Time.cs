@@ -9,9 +9,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : scaledDelta; } }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float fixedDeltaTime { get; set; }
-        public static float fixedTime { get { return time; } }
         public static float timeScale { get; set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
@@ -21,14 +19,13 @@ namespace UnityEngine
         static Time() { ResetClock(); }
         internal static void ResetClock()
         {
-            time = 0; scaledDelta = 0; unscaledDeltaTime = 0; unscaledTime = 0; realtimeSinceStartup = 0; frameCount = 0;
+            time = 0; scaledDelta = 0; unscaledDeltaTime = 0; realtimeSinceStartup = 0; frameCount = 0;
             fixedDeltaTime = 0.02f; timeScale = 1f; levelLoadTime = 0; inFixedStep = false;
         }
         internal static void BeginFrame(float realDelta)
         {
             frameCount++;
             unscaledDeltaTime = realDelta;
-            unscaledTime += realDelta;
             realtimeSinceStartup += realDelta;
             scaledDelta = realDelta * timeScale;
             time += scaledDelta;
