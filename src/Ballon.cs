@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The ball of the ball games: carried by its holder (follow), flown along its path to target
-/// (follower), pushed by velo, or sent along direction by boost. What it touches is handed on: a
+/// The ball of the ball games: carried by its holder (follow), flown along its path to VolleyTeam's
+/// Pos (follower), pushed by velo, or sent along direction by boost. What it touches is handed on: a
 /// player or keeper takes it, a goal scores, a volley player hits it.
 /// </summary>
 public class Ballon : MonoBehaviour
@@ -17,14 +17,9 @@ public class Ballon : MonoBehaviour
     public Vector3[] segments = new Vector3[0];
     public Vector3 hit_point;
     public GameObject Last_Player_Shoot;
-
-    // Where a path shot lands (VolleyTeam's Pos); without it a shot leaves at velo.
-    public Transform target;
     public int segmentCount = 20;
-    // Speed of a ball sent along direction: speed x boost.
-    public float speed = 10;
 
-    public Vector3 start_pos;
+    Vector3 start_pos;
     Rigidbody rig;
     Vector3 from, launch;
     float flight, flight_time;
@@ -61,7 +56,7 @@ public class Ballon : MonoBehaviour
         }
         else if (boost > 0)
         {
-            rig.velocity = direction * boost * speed;
+            rig.velocity = direction * boost;
         }
     }
 
@@ -70,7 +65,7 @@ public class Ballon : MonoBehaviour
         follow = null;
         ready = true;
         simulatePath();
-        if (target != null)
+        if (FindObjectOfType<VolleyTeam>() != null)
         {
             follower = true;
             flight = 0;
@@ -100,20 +95,21 @@ public class Ballon : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills segments with the path from here, hit_point being its end: toward target in an arc
-    /// whose ground speed is boost, else straight along velo, one unit a segment.
+    /// Fills segments with the path from here, hit_point being its end: toward VolleyTeam's Pos in
+    /// an arc whose ground speed is boost, else straight along velo, one unit a segment.
     /// </summary>
     public void simulatePath()
     {
         from = transform.position;
         Vector3 fall = Vector3.zero;
-        if (target != null)
+        VolleyTeam team = FindObjectOfType<VolleyTeam>();
+        if (team != null)
         {
-            Vector3 way = target.position - from;
+            Vector3 way = team.Pos.position - from;
             way.y = 0;
             flight_time = way.magnitude / boost;
             fall = Physics.gravity;
-            launch = (target.position - from) / flight_time - fall * flight_time / 2;
+            launch = (team.Pos.position - from) / flight_time - fall * flight_time / 2;
         }
         else
         {

@@ -4,12 +4,6 @@ public class Basic_anim : MonoBehaviour
 {
     public enum Direction_vector
     {
-        forward,
-        back,
-        left,
-        right,
-        up,
-        down
     }
 
     public GameObject Target;

@@ -2,8 +2,5 @@
 public enum Setup_Skill
 {
     none = -1,
-    atk,
-    skill1,
-    skill2,
-    skill3
+    atk
 }

@@ -7,13 +7,9 @@ public enum Tagg
     none = Untagged,
     Respawn,
     Finish,
-    MainCamera,
     Player,
     GameController,
     Box,
-    Deco,
-    Loot,
-    Stone,
     Gold,
     erase
 }

@@ -14,12 +14,9 @@ public class VolleyPlayer : MonoBehaviour
     {
         meca = gameObject.GetComponentInChildren<Animator>();
         start_pos = transform.position;
-        if (Target == null)
-        {
-            Target = new GameObject().transform;
-            Target.name = "T" + transform.name;
-            Target.position = transform.position;
-        }
+        Target = new GameObject().transform;
+        Target.name = "T" + transform.name;
+        Target.position = transform.position;
     }
 
     // Walks toward its Target, which VolleyTeam moves to where the ball comes down.

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 public class WorldPositionUI : MonoBehaviour
 {
     public GameObject worldObject;
-    public Vector3 offset;
 
     public Text txt_star;
     public Text txt_life;
@@ -16,6 +15,6 @@ public class WorldPositionUI : MonoBehaviour
         {
             return;
         }
-        transform.position = worldObject.transform.position + offset;
+        transform.position = worldObject.transform.position;
     }
 }

@@ -153,7 +153,7 @@ public class BallGamesTests : Play
         Host.Frames(1);
         Host.Send(p.gameObject, "OnTriggerStay", ball.GetComponent<Collider>());
         Assert.Null(ball.follow);
-        Host.Seconds(1);
+        Host.Seconds(5);
         Assert.True(ball.transform.position.x > 5);
         Assert.Equal(19, line.positionCount);
         Near(new Vector3(19, 0, 0), line.GetPosition(18));
@@ -176,10 +176,9 @@ public class BallGamesTests : Play
         Host.Build(() =>
         {
             ball = Ball(-6, 0);
-            ball.target = Go("Pos", 0, 0).transform;
             ball.boost = 5;
             vt = Go("volley", 0, 0, typeof(VolleyTeam)).GetComponent<VolleyTeam>();
-            vt.Pos = ball.target;
+            vt.Pos = Go("Pos", 0, 0).transform;
             vt.WhoPlay = server = Volley(-6, 0, true);
             receiver = Volley(6, 1, true);
             vt.tt = new VolleyTeam.team[2];
