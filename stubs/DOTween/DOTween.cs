@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { Unset, Linear, InSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, InOutCubic }
 
     public class Tween
     {
@@ -41,9 +41,7 @@ namespace DG.Tweening
                 default: return 1 - (1 - t) * (1 - t);
             }
         }
-        public Tween SetEase(Ease e) { ease = e; return this; }
         public Tween SetLoops(int count) { loops = count == 0 ? 1 : count; return this; }
-        public Tween Play() { return this; }
         public void Kill(bool complete = false) { killed = true; }
     }
 
@@ -58,9 +56,9 @@ namespace DG.Tweening
             items.Add(t);
             return this;
         }
-        public new Sequence SetEase(Ease e) { ease = e; foreach (var t in items) t.ease = e; return this; }
+        public Sequence SetEase(Ease e) { ease = e; foreach (var t in items) t.ease = e; return this; }
         public new Sequence SetLoops(int count) { base.SetLoops(count); return this; }
-        public new Sequence Play() { return this; }
+        public Sequence Play() { return this; }
         internal bool Holds(Transform tr) { return items.Exists(t => t.target == tr); }
 
         internal override bool Advance(float dt)

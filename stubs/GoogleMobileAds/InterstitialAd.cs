@@ -9,7 +9,6 @@ namespace GoogleMobileAds.Api
         public static int Shown;
 
         public string AdUnitId;
-        public bool WasShown;
         private bool loaded;
 
         public InterstitialAd(string adUnitId)
@@ -32,7 +31,6 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
-            WasShown = true;
             Shown++;
             Console.WriteLine("ad shown: " + AdUnitId);
         }

@@ -12,7 +12,6 @@ namespace UnityEngine
         // No proxy: a request goes straight to the address asked, which is always on this machine.
         private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
 
-        public readonly string url;
         private volatile bool done;
         private string err;
         private byte[] data;
@@ -21,7 +20,6 @@ namespace UnityEngine
         // UNITY_WEB_HOST (e.g. "127.0.0.1:8765") replaces scheme, host and port of every address; without it only loopback is reached.
         public WWW(string url)
         {
-            this.url = url;
             string target = Redirect(url, Environment.GetEnvironmentVariable("UNITY_WEB_HOST"), out err);
             if (target == null) { done = true; return; }
             Task.Run(() => Fetch(target));

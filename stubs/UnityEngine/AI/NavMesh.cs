@@ -4,10 +4,6 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public int mask { get; set; }
-        public bool hit { get; set; }
     }
 
     public static class NavMesh
@@ -18,8 +14,6 @@ namespace UnityEngine.AI
         {
             hit = new NavMeshHit();
             hit.position = sourcePosition;
-            hit.hit = true;
-            hit.mask = areaMask;
             return true;
         }
 

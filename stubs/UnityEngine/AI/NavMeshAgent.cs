@@ -18,24 +18,11 @@ namespace UnityEngine.AI
 
         public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public bool hasPath { get { return pathSet; } }
-        public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return true; } }
-        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-        public float remainingDistance { get { return pathSet ? Vector3.Distance(transform.position, target) : 0f; } }
 
         public bool SetDestination(Vector3 target)
         {
             this.target = target;
             pathSet = true;
-            return true;
-        }
-
-        public void ResetPath() { pathSet = false; velocity = Vector3.zero; }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            ResetPath();
             return true;
         }
 

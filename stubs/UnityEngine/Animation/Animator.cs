@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Animator (plain): parameters, a current state a layer set by Play/CrossFade whose time runs
-// with the frame time, bones found by name, IK targets remembered.
+// with the frame time, bones found by name, IK position weights remembered.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
-        public bool applyRootMotion;
         public RuntimeAnimatorController runtimeAnimatorController;
 
         struct Layer { public string state; public float time; public float weight; }
@@ -17,13 +16,9 @@ namespace UnityEngine
         {
             public int owner;
             public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-            public readonly Dictionary<string, int> ints = new Dictionary<string, int>();
             public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
             public readonly List<Layer> layers = new List<Layer>();
-            public readonly Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
-            public readonly Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
             public readonly Dictionary<AvatarIKGoal, float> ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
-            public readonly Dictionary<AvatarIKGoal, float> ikRotationWeights = new Dictionary<AvatarIKGoal, float>();
         }
         State runtime;
 
@@ -39,11 +34,6 @@ namespace UnityEngine
         public Animator() { }
 
         public bool isInitialized { get { return true; } }
-        public int layerCount { get { return Mathf.Max(1, S.layers.Count); } }
-
-        // Set by SetLookAtPosition / SetLookAtWeight (readable by tests).
-        public Vector3 lookAtPosition { get; private set; }
-        public float lookAtWeight { get; private set; }
 
         public static int StringToHash(string name)
         {
@@ -57,11 +47,8 @@ namespace UnityEngine
         public bool GetBool(string name) { bool v; return S.bools.TryGetValue(name, out v) && v; }
         public void SetFloat(string name, float value) { S.floats[name] = value; }
         public float GetFloat(string name) { float v; return S.floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { S.ints[name] = value; }
-        public int GetInteger(string name) { int v; return S.ints.TryGetValue(name, out v) ? v : 0; }
-        // A trigger stays set (GetBool reads true) until ResetTrigger: there are no transitions to consume it.
+        // A trigger stays set (GetBool reads true) there are no transitions to consume it.
         public void SetTrigger(string name) { S.bools[name] = true; }
-        public void ResetTrigger(string name) { S.bools[name] = false; }
 
         // ---- states ----
         Layer GetLayer(int i)
@@ -87,17 +74,12 @@ namespace UnityEngine
 
         // The fade is not simulated: the state changes at once.
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTimeOffset)
-        { Play(stateName, layer, float.IsNegativeInfinity(normalizedTimeOffset) ? 0f : normalizedTimeOffset); }
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName, -1, 0f); }
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer) { Play(stateName, layer, 0f); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             Layer l = GetLayer(layerIndex);
             string full = l.state.Contains(".") ? l.state : LayerName(layerIndex) + "." + l.state;
-            return new AnimatorStateInfo(full, l.time, speed);
+            return new AnimatorStateInfo(full, l.time);
         }
 
         public float GetLayerWeight(int layerIndex) { return GetLayer(layerIndex).weight; }
@@ -133,18 +115,13 @@ namespace UnityEngine
             return null;
         }
 
-        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { S.ikPositions[goal] = goalPosition; }
-        public Vector3 GetIKPosition(AvatarIKGoal goal) { Vector3 v; return S.ikPositions.TryGetValue(goal, out v) ? v : Vector3.zero; }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { S.ikRotations[goal] = goalRotation; }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { Quaternion q; return S.ikRotations.TryGetValue(goal, out q) ? q : Quaternion.identity; }
+        public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { }
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { }
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { S.ikPositionWeights[goal] = value; }
         public float GetIKPositionWeight(AvatarIKGoal goal) { float w; return S.ikPositionWeights.TryGetValue(goal, out w) ? w : 0f; }
-        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { S.ikRotationWeights[goal] = value; }
-        public float GetIKRotationWeight(AvatarIKGoal goal) { float w; return S.ikRotationWeights.TryGetValue(goal, out w) ? w : 0f; }
+        public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
 
-        public void SetLookAtPosition(Vector3 lookAtPosition) { this.lookAtPosition = lookAtPosition; }
-        public void SetLookAtWeight(float weight) { lookAtWeight = weight; }
-        public void SetLookAtWeight(float weight, float bodyWeight) { lookAtWeight = weight; }
-        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight) { lookAtWeight = weight; }
+        public void SetLookAtPosition(Vector3 lookAtPosition) { }
+        public void SetLookAtWeight(float weight, float bodyWeight, float headWeight) { }
     }
 }

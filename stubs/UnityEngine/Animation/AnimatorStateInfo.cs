@@ -4,23 +4,20 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         readonly string fullPath, shortName;
-        readonly float time, stateSpeed;
+        readonly float time;
 
         // fullPath is "Layer.State" (for example "Base Layer.idle"); normalizedTime is seconds in the state / length (1 s).
-        public AnimatorStateInfo(string fullPath, float normalizedTime, float speed = 1f)
+        public AnimatorStateInfo(string fullPath, float normalizedTime)
         {
             this.fullPath = fullPath ?? "";
             int dot = this.fullPath.LastIndexOf('.');
             shortName = dot >= 0 ? this.fullPath.Substring(dot + 1) : this.fullPath;
             time = normalizedTime;
-            stateSpeed = speed;
         }
 
         public bool IsName(string name) { return name == fullPath || name == shortName; }
         public int fullPathHash { get { return Animator.StringToHash(fullPath ?? ""); } }
         public int shortNameHash { get { return Animator.StringToHash(shortName ?? ""); } }
         public float normalizedTime { get { return time; } }
-        public float length { get { return 1f; } }
-        public float speed { get { return stateSpeed; } }
     }
 }

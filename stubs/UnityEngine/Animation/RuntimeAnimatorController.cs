@@ -17,7 +17,6 @@ namespace UnityEngine
         readonly Dictionary<AnimationClip, AnimationClip> overrides = new Dictionary<AnimationClip, AnimationClip>();
 
         public AnimatorOverrideController() { }
-        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -33,8 +32,6 @@ namespace UnityEngine
             set { }
         }
 
-        public int overridesCount { get { return Originals.Length; } }
-
         public AnimationClip this[AnimationClip clip]
         {
             get { AnimationClip o; return clip != null && overrides.TryGetValue(clip, out o) ? o : null; }
@@ -49,16 +46,5 @@ namespace UnityEngine
         }
 
         AnimationClip Original(string name) { return Originals.FirstOrDefault(c => c != null && c.name == name); }
-
-        public void GetOverrides(List<KeyValuePair<AnimationClip, AnimationClip>> list)
-        {
-            list.Clear();
-            foreach (AnimationClip c in Originals) list.Add(new KeyValuePair<AnimationClip, AnimationClip>(c, this[c]));
-        }
-
-        public void ApplyOverrides(IList<KeyValuePair<AnimationClip, AnimationClip>> list)
-        {
-            foreach (var pair in list) this[pair.Key] = pair.Value;
-        }
     }
 }

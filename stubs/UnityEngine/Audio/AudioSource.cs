@@ -38,8 +38,6 @@ namespace UnityEngine
             playLeft = Duration(clip);
         }
 
-        public void Stop() { playing = false; playLeft = 0f; oneShotLeft = 0f; }
-
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

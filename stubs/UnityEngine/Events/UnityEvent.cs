@@ -16,9 +16,6 @@ namespace UnityEngine.Events
         public string method;
         public string argument;
         public Object objectArgument;
-
-        public PersistentCall() { }
-        public PersistentCall(Object target, string method, string argument = null) { this.target = target; this.method = method; this.argument = argument; }
     }
 
     [Serializable]
@@ -87,7 +84,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void RemoveAllListeners() { calls.Clear(); }
 
         public void Invoke()
@@ -103,8 +99,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
 
         public void Invoke(T0 arg0)
         {

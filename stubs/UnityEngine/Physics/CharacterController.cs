@@ -6,8 +6,6 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
-        public float stepOffset = 0.3f;
-        public float slopeLimit = 45f;
 
         // Not computed: false until the host or a test sets it.
         public bool isGrounded { get; set; }
@@ -24,14 +22,6 @@ namespace UnityEngine
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             collisionFlags = isGrounded && motion.y <= 0f ? CollisionFlags.Below : CollisionFlags.None;
             return collisionFlags;
-        }
-
-        // Moves at speed (per second) along the ground; gravity is not simulated.
-        public bool SimpleMove(Vector3 speed)
-        {
-            speed.y = 0f;
-            Move(speed * Time.deltaTime);
-            return isGrounded;
         }
     }
 }

@@ -20,12 +20,6 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-        public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return RayHit(ray.origin, ray.direction, maxDistance, out hitInfo);
-        }
 
         // Ray against the bounds (slab test); a ray starting inside the bounds does not hit them, as in Unity.
         internal bool RayHit(Vector3 origin, Vector3 direction, float maxDistance, out RaycastHit hit)

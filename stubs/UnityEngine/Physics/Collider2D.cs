@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
     }
 
     public class PolygonCollider2D : Collider2D { }
@@ -11,6 +10,5 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public bool isKinematic;
-        public Vector2 velocity;
     }
 }

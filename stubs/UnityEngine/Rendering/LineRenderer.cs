@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine.LineRenderer (plain): remembers its points and colors.
+// Stand-in for UnityEngine.LineRenderer (plain): remembers its points.
 namespace UnityEngine
 {
     public class LineRenderer : Renderer
     {
         public Vector3[] positions = new Vector3[2];
-        public Color startColor = Color.white;
-        public Color endColor = Color.white;
 
         public int positionCount
         {
@@ -14,7 +12,7 @@ namespace UnityEngine
         }
 
         public void SetVertexCount(int count) { positionCount = count; }
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        public void SetColors(Color start, Color end) { }
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
         public Vector3 GetPosition(int index) { return positions[index]; }
     }

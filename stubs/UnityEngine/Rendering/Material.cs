@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Material and Shader (plain): a material remembers the colors, textures and offsets set on it.
+// Stand-in for UnityEngine.Material and Shader (plain): a material remembers the colors and offsets set on it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,18 +10,9 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Material() { }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-            textures = new Dictionary<string, Texture>(source.textures);
-            offsets = new Dictionary<string, Vector2>(source.offsets);
-        }
 
         // "_Color", white until set.
         public Color color
@@ -38,9 +29,7 @@ namespace UnityEngine
         }
 
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.clear; }
 
-        public void SetTexture(string name, Texture value) { textures[name] = value; }
-        public Texture GetTexture(string name) { Texture t; return textures.TryGetValue(name, out t) ? t : null; }
+        public void SetTexture(string name, Texture value) { }
     }
 }

@@ -5,17 +5,13 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        // Host's part: the particles asked for by Emit, in all; Play calls; the collision events GetCollisionEvents answers.
+        // Host's part: the particles asked for by Emit, in all; the collision events GetCollisionEvents answers.
         public int emitCount;
-        public int playCount;
         public List<ParticleCollisionEvent> collisionEvents = new List<ParticleCollisionEvent>();
 
-        bool playing = true;
         LayerMask collidesWith = -1;
 
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; playCount++; }
-        public void Stop() { playing = false; }
+        public void Play() { }
         public void Emit(int count) { emitCount += count; }
 
         public CollisionModule collision { get { return new CollisionModule(this); } }
@@ -33,7 +29,6 @@ namespace UnityEngine
     public struct ParticleCollisionEvent
     {
         public Vector3 intersection;
-        public Vector3 normal;
         public Vector3 velocity;
         // The collider hit; GetCollisionEvents(go, ...) answers the events on go (or with none set).
         public Component colliderComponent;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Slider (plain): a value kept between minValue and maxValue; a change calls onValueChanged.
+// Stand-in for UnityEngine.UI.Slider (plain): a value kept between 0 and maxValue; a change calls onValueChanged.
 using System;
 using UnityEngine.Events;
 
@@ -16,7 +16,6 @@ namespace UnityEngine.UI
         float m_MaxValue = 1f;
         float m_Value = 0f;
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
         public float value { get { return m_Value; } set { Set(value); } }
 
