@@ -25,7 +25,7 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
 
         // ---- the host's calls ----
-        public static float frameTime = 0.02f;
+        const float frameTime = 0.02f;
         public static bool quit;
 
         public static void Frames(int count) { for (int i = 0; i < count && !quit; i++) Frame(); }
@@ -49,9 +49,8 @@ namespace UnityEngine
             }
         }
 
-        // Input for the next frame: a key or mouse button pressed for one frame, held or let go; an axis; the pointer.
+        // Input for the next frame: a key or mouse button pressed for one frame, a mouse button held or let go; an axis; the pointer.
         public static void Press(KeyCode key) { Input.Set(key, true, true); }
-        public static void Hold(KeyCode key, bool pressed) { Input.Set(key, pressed, false); }
         public static void Mouse(int button, bool pressed) { Input.Set(KeyCode.Mouse0 + button, pressed, false); }
         public static void Click(Vector3 screenPosition) { Input.mousePosition = screenPosition; Input.Set(KeyCode.Mouse0, true, true); }
         public static void MouseAt(Vector3 screenPosition) { Input.mousePosition = screenPosition; }
@@ -221,7 +220,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e) { Report(e.InnerException); return null; }
         }
-        public static void Report(Exception e)
+        static void Report(Exception e)
         {
             Errors.Add(e);
             Debug.LogException(e);

@@ -31,33 +31,34 @@ namespace UnityEngine
         public Color Evaluate(float time)
         {
             Color c = Color.white;
-            var k = colorKeys;
-            if (k != null && k.Length > 0)
-            {
-                c = k[0].color;
-                if (time >= k[k.Length - 1].time) c = k[k.Length - 1].color;
-                else for (int i = 1; i < k.Length; i++)
-                    if (time < k[i].time)
-                    {
-                        if (time > k[i - 1].time) c = Color.Lerp(k[i - 1].color, k[i].color, (time - k[i - 1].time) / (k[i].time - k[i - 1].time));
-                        break;
-                    }
-            }
             float a = 1f;
-            var ak = alphaKeys;
-            if (ak != null && ak.Length > 0)
+            int lo, hi;
+            if (colorKeys != null && colorKeys.Length > 0)
             {
-                a = ak[0].alpha;
-                if (time >= ak[ak.Length - 1].time) a = ak[ak.Length - 1].alpha;
-                else for (int i = 1; i < ak.Length; i++)
-                    if (time < ak[i].time)
-                    {
-                        if (time > ak[i - 1].time) a = Mathf.Lerp(ak[i - 1].alpha, ak[i].alpha, (time - ak[i - 1].time) / (ak[i].time - ak[i - 1].time));
-                        break;
-                    }
+                float f = Blend(time, colorKeys.Length, i => colorKeys[i].time, out lo, out hi);
+                c = Color.Lerp(colorKeys[lo].color, colorKeys[hi].color, f);
+            }
+            if (alphaKeys != null && alphaKeys.Length > 0)
+            {
+                float f = Blend(time, alphaKeys.Length, i => alphaKeys[i].time, out lo, out hi);
+                a = Mathf.Lerp(alphaKeys[lo].alpha, alphaKeys[hi].alpha, f);
             }
             c.a = a;
             return c;
+        }
+
+        // The keys around time (in time order) and how far time lies from the first toward the second.
+        static float Blend(float time, int count, Func<int, float> timeOf, out int lo, out int hi)
+        {
+            lo = hi = count - 1;
+            for (int i = 1; i < count; i++)
+                if (time < timeOf(i))
+                {
+                    lo = i - 1;
+                    hi = i;
+                    return Mathf.Clamp01((time - timeOf(lo)) / (timeOf(hi) - timeOf(lo)));
+                }
+            return 0f;
         }
     }
 }
