@@ -31,7 +31,7 @@ static class Program
     static GameObject Fighter(string name)
     {
         var go = new GameObject(name);
-        go.AddComponent<CharacterController>();
+        go.AddComponent<CharacterController>().center = Vector3.up;
         go.AddComponent<Animator>();
         go.AddComponent<Perso>();
         return go;
@@ -70,6 +70,9 @@ static class Program
     {
         Camera();
         new GameObject("spawn") { tag = "Respawn" };
+        var floor = new GameObject("Floor").AddComponent<BoxCollider>();
+        floor.size = new Vector3(100, 1, 100);
+        floor.transform.position = new Vector3(0, -0.5f, 0);
         new GameObject("boss spawn") { tag = "Finish" }.transform.position = new Vector3(0, 0, 10);
         var canvas = Ui("Hud", null).AddComponent<Canvas>().transform;
         Ui("Score", canvas, "").AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.score;
@@ -173,6 +176,8 @@ static class Program
         Console.WriteLine("texts: " + string.Join(" | ", texts.Select(t => t.name + ": " + t.text.Replace("\n", " "))));
         var buttons = Object.FindObjectsOfType<Button>().OrderBy(b => b.transform.GetSiblingIndex());
         Console.WriteLine("buttons: " + string.Join(", ", buttons.Select(b => Label(b))));
+        var player = easy.me != null && easy.me.player != null ? easy.me.player.GetComponent<Perso>() : null;
+        if (player != null) Console.WriteLine("player: life " + player.stat.life + " at " + player.transform.position);
     }
 
     static string Label(Button b)

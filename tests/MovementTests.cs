@@ -84,13 +84,15 @@ public class MovementTests : Play
     [Fact]
     public void Superjump_leaps_ahead_only_from_the_ground()
     {
-        var jumper = Make<Basic_anim>("Jumper", b => { b.gameObject.AddComponent<CharacterController>(); b.gameObject.AddComponent<superjump>(); });
+        var jumper = Make<Basic_anim>("Jumper", b => { b.gameObject.AddComponent<CharacterController>().center = Vector3.up; b.gameObject.AddComponent<superjump>(); });
         Host.Frames(1);
+        jumper.car.Move(Vector3.down);
         ETCInput.Press("jump");
         Host.Seconds(1);
-        Assert.Equal(Vector3.zero, jumper.transform.position);
+        Assert.Equal(Vector3.down, jumper.transform.position);
 
-        jumper.car.isGrounded = true;
+        Make<BoxCollider>("Floor", f => { f.size = new Vector3(100, 1, 100); f.transform.position = new Vector3(0, -1.5f, 0); });
+        jumper.car.Move(Vector3.down);
         ETCInput.Press("jump");
         Host.Seconds(1);
         Assert.InRange(jumper.transform.position.z, 20f, 25.01f);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class PersoTests : Play
 {
-    // A brawler level: manage (Ffa, one weapon), easy spawning nothing, Sonman, camera, Respawn point, Cam_Look area.
+    // A brawler level: manage (Ffa, one weapon), easy spawning nothing, Sonman, camera, Respawn point, Cam_Look area, floor.
     internal static GameObject Level(Mode_difficity difficulty = Mode_difficity.Normal)
     {
         GameObject weapon, respawn = null;
@@ -24,12 +24,17 @@ public class PersoTests : Play
             new GameObject("Main Camera").AddComponent<Camera>().gameObject.tag = "MainCamera";
             respawn = new GameObject("spawn") { tag = "Respawn" };
             respawn.transform.position = new Vector3(0, 0, -20);
-            new GameObject("Cam_Look").AddComponent<BoxCollider>().size = new Vector3(10, 1, 10);
+            var look = new GameObject("Cam_Look").AddComponent<BoxCollider>();
+            look.size = new Vector3(10, 1, 10);
+            look.isTrigger = true;
+            var floor = new GameObject("Floor").AddComponent<BoxCollider>();
+            floor.size = new Vector3(100, 1, 100);
+            floor.transform.position = new Vector3(0, -0.5f, 0);
         });
         return respawn;
     }
 
-    // A character as its prefab holds it: grounded controller, Animator with hand bones, a carry point.
+    // A character as its prefab holds it: a controller above its feet, Animator with hand bones, a carry point.
     internal static Perso Character(string name, Vector3 at, int team = 0, bool bot = false, bool boss = false)
     {
         Perso p = null;
@@ -37,7 +42,7 @@ public class PersoTests : Play
         {
             var go = new GameObject(name);
             go.transform.position = at;
-            go.AddComponent<CharacterController>().isGrounded = true;
+            go.AddComponent<CharacterController>().center = Vector3.up;
             p = go.AddComponent<Perso>();
             p.team = team; p.bot = bot; p.boss = boss;
             var meca = new GameObject("meca", typeof(Animator));
@@ -122,11 +127,33 @@ public class PersoTests : Play
         Hit(player, crate);
         Host.Frames(1);
         Assert.True(gun == null && player.gun != null);
+        Assert.Empty(Host.Errors);
+    }
 
-        float y = player.transform.position.y;
+    [Fact]
+    public void A_perso_stands_on_the_floor_a_jump_lands_back_on_it_and_a_dropped_crate_rests_on_it()
+    {
+        Level();
+        GameObject crate;
+        using (Host.Assets()) crate = Body(Vector3.zero, "Untagged", typeof(BoxCollider), typeof(Rigidbody), typeof(Bonus));
+        Host.Build(() =>
+        {
+            var drop = new GameObject("drop").AddComponent<CaisseDrop>();
+            drop.obj = new[] { crate };
+            drop.only_one = true;
+        });
+        var player = Character("Perso", new Vector3(20, 0, 0));
+        Host.Seconds(20);
+        Assert.Equal(0f, player.transform.position.y, 3);
+        Assert.Equal(100, player.stat.life);
+        Assert.Equal(0.5f, Object.FindObjectOfType<Bonus>().transform.position.y, 3);
+
         player.jump.go_jump = true;
-        Host.Frames(2);
-        Assert.True(player.meca.GetBool("Jump") && player.transform.position.y > y + 0.5f);
+        Host.Frames(10);
+        Assert.True(player.meca.GetBool("Jump") && player.transform.position.y > 1);
+        Host.Seconds(4);
+        Assert.Equal(0f, player.transform.position.y, 3);
+        Assert.True(player.GetComponent<CharacterController>().isGrounded);
         Assert.Empty(Host.Errors);
     }
 

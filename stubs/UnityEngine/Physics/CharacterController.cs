@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.CharacterController (plain): Move shifts the transform; isGrounded is set by the host or a test.
+// Stand-in for UnityEngine.CharacterController (plain): Move shifts the transform, stopping at the surface of the solid
+// colliders it would enter, and is grounded when its last Move was stopped from below.
 namespace UnityEngine
 {
     public class CharacterController : Collider
@@ -7,8 +8,7 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
 
-        // Not computed: false until the host or a test sets it.
-        public bool isGrounded { get; set; }
+        public bool isGrounded { get; private set; }
         // The motion of the last Move divided by the frame time.
         public Vector3 velocity { get; set; }
         public CollisionFlags collisionFlags { get; set; }
@@ -18,9 +18,17 @@ namespace UnityEngine
 
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
-            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            collisionFlags = isGrounded && motion.y <= 0f ? CollisionFlags.Below : CollisionFlags.None;
+            Vector3 start = transform.position;
+            collisionFlags = CollisionFlags.None;
+            // Down or up first, then along x and z.
+            foreach (Vector3 axis in new[] { Vector3.up, Vector3.right, Vector3.forward })
+            {
+                float wanted = Vector3.Dot(motion, axis), d = Sweep(axis, wanted);
+                if (axis == Vector3.up && wanted < 0f && d > wanted) collisionFlags = CollisionFlags.Below;
+                transform.position = transform.position + axis * d;
+            }
+            isGrounded = collisionFlags == CollisionFlags.Below;
+            velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
         }
     }

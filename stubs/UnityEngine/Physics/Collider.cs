@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Collider (plain): axis-aligned bounds from the transform and the collider's size, tested by rays.
+// Stand-in for UnityEngine.Collider (plain): axis-aligned bounds from the transform and the collider's size, tested by rays
+// and swept by the moves of a CharacterController or a falling Rigidbody.
 namespace UnityEngine
 {
     public class Collider : Component
@@ -52,6 +53,33 @@ namespace UnityEngine
             hit.distance = near;
             hit.collider = this;
             return true;
+        }
+
+        // How far the collider may go by d along axis (the unit x, y or z) before it enters an enabled, solid collider
+        // outside its own object and children; colliders it already overlaps do not stop it.
+        internal float Sweep(Vector3 axis, float d)
+        {
+            const float skin = 0.001f;
+            Bounds b = bounds;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || c.isTrigger || Within(c.transform, transform)) continue;
+                Bounds o = c.bounds;
+                if ((axis.x == 0f && (b.max.x <= o.min.x + skin || b.min.x >= o.max.x - skin))
+                    || (axis.y == 0f && (b.max.y <= o.min.y + skin || b.min.y >= o.max.y - skin))
+                    || (axis.z == 0f && (b.max.z <= o.min.z + skin || b.min.z >= o.max.z - skin))) continue;
+                float low = Vector3.Dot(b.min, axis), high = Vector3.Dot(b.max, axis);
+                float otherLow = Vector3.Dot(o.min, axis), otherHigh = Vector3.Dot(o.max, axis);
+                if (d < 0f && low >= otherHigh - skin) d = Mathf.Max(d, otherHigh - low);
+                if (d > 0f && high <= otherLow + skin) d = Mathf.Min(d, otherLow - high);
+            }
+            return d;
+        }
+
+        static bool Within(Transform t, Transform owner)
+        {
+            for (; t != null; t = t.parent) if (t == owner) return true;
+            return false;
         }
 
         internal static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }

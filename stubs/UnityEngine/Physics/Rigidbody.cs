@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Rigidbody (plain): forces change the velocity; each fixed step applies gravity and drag and moves the transform.
+// Stand-in for UnityEngine.Rigidbody (plain): forces change the velocity; each fixed step applies gravity and drag and moves the
+// transform; a falling body with a solid collider stops on the top of a collider under it.
 namespace UnityEngine
 {
     public class Rigidbody : Component
@@ -59,6 +60,13 @@ namespace UnityEngine
             float dt = Time.fixedDeltaTime;
             if (useGravity) velocity += Physics.gravity * dt;
             if (drag > 0f) velocity *= Mathf.Clamp01(1f - drag * dt);
+            Collider own = GetComponent<Collider>();
+            if (own != null && own.enabled && !own.isTrigger && velocity.y < 0f)
+            {
+                // A falling body stops on the top of a collider under it.
+                float fall = own.Sweep(Vector3.up, velocity.y * dt);
+                if (fall > velocity.y * dt) { transform.position = transform.position + Vector3.up * fall; velocity.y = 0f; }
+            }
             transform.position = transform.position + velocity * dt;
         }
     }
