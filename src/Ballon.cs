@@ -18,6 +18,9 @@ public class Ballon : MonoBehaviour
     public Vector3 hit_point;
     public GameObject Last_Player_Shoot;
     public int segmentCount = 20;
+    // Units a second that one of velo or boost stands for: a shot leaves its thrower's 2-unit
+    // reach within the 0.25 s that it may not take the ball back.
+    public float speed = 10;
 
     Vector3 start_pos;
     Rigidbody rig;
@@ -56,7 +59,7 @@ public class Ballon : MonoBehaviour
         }
         else if (boost > 0)
         {
-            rig.velocity = direction * boost;
+            rig.velocity = direction * boost * speed;
         }
     }
 
@@ -72,7 +75,7 @@ public class Ballon : MonoBehaviour
         }
         else
         {
-            rig.velocity = velo;
+            rig.velocity = velo * speed;
         }
     }
 
@@ -80,7 +83,7 @@ public class Ballon : MonoBehaviour
     {
         follow = null;
         simulatePath();
-        rig.velocity = velo;
+        rig.velocity = velo * speed;
     }
 
     public void restart()

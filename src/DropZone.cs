@@ -8,7 +8,8 @@ public class DropZone : MonoBehaviour, IDropHandler
     public bool candrag = true;
     public invo.imake typ;
     public List<Item> igot = new List<Item>();
-    public int count;
+    // What the zone holds now: a card destroyed this frame leaves it at the end of the frame.
+    public int count { get { refresh(); return igot.Count; } }
     public int maxcount = 10;
 
     public void refresh()
@@ -23,7 +24,6 @@ public class DropZone : MonoBehaviour, IDropHandler
                 igot.Add(it);
             }
         }
-        count = igot.Count;
     }
 
     // A card let go over this zone comes back here at the end of its drag.

@@ -68,7 +68,7 @@ public class BallGamesTests : Play
         player.transform.position = new Vector3(0, 0, 4);
         ETCInput.Press("shoot");
         Host.Frames(2);
-        Near(new Vector3(20, 0, -4).normalized * 3, ball.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(20, 0, -4).normalized * 30, ball.GetComponent<Rigidbody>().velocity);
         Assert.Null(game.controler);
 
         Touch(game.equip[0].goal);
@@ -93,7 +93,7 @@ public class BallGamesTests : Play
         Touch(ps[0]);
         ETCInput.Press("pass");
         Host.Frames(2);
-        Near(new Vector3(1.5f, 0, 0), ball.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(15, 0, 0), ball.GetComponent<Rigidbody>().velocity);
         Assert.Null(game.controler);
         Assert.Empty(Host.Errors);
     }
@@ -125,36 +125,42 @@ public class BallGamesTests : Play
         Assert.Equal(foot.Goalkick, home.ff);
         Host.Seconds(0.7f);
         Assert.Equal(foot.Runne, home.ff);
-        Near(new Vector3(-3, 0, 0), ball.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(-30, 0, 0), ball.GetComponent<Rigidbody>().velocity);
         Assert.Same(home, Object.FindObjectOfType<FootBall_Team>().WhoPlay);
         Assert.True(away.Ontime);
         Assert.True(away.meca.GetCurrentAnimatorStateInfo(0).IsName("CheerJump"));
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void A_disc_player_takes_the_disc_and_throws_it_along_the_drawn_path()
+    static DiskPlayer Disk(float x)
     {
-        DiskPlayer p = null;
+        var p = Go("disk", x, 0, typeof(DiskPlayer)).GetComponent<DiskPlayer>();
+        p.transform.rotation = Quaternion.Euler(0, 90, 0);
+        p.follower = Go("hand", x + 1, 0).transform;
+        return p;
+    }
+
+    [Fact]
+    public void A_disc_player_takes_the_disc_and_throws_it_along_the_drawn_path_to_the_other_player()
+    {
+        DiskPlayer thrower = null, catcher = null;
         LineRenderer line = null;
         Host.Build(() =>
         {
             ball = Ball(0, 0);
-            ball.gameObject.tag = "Loot";
-            p = Go("disk", 0, 0, typeof(DiskPlayer)).GetComponent<DiskPlayer>();
-            p.ibot = true;
-            p.transform.rotation = Quaternion.Euler(0, 90, 0);
-            p.follower = Go("hand", 1, 0).transform;
+            thrower = Disk(0);
+            catcher = Disk(10);
+            thrower.botTarget = catcher.transform;
             var path = Go("path", 0, 0, typeof(LineRenderer), typeof(Calcul_trajectoire)).GetComponent<Calcul_trajectoire>();
             path.ball = ball;
             path.Strength = 10;
             line = path.sightLine = path.GetComponent<LineRenderer>();
         });
         Host.Frames(1);
-        Host.Send(p.gameObject, "OnTriggerStay", ball.GetComponent<Collider>());
-        Assert.Null(ball.follow);
-        Host.Seconds(5);
-        Assert.True(ball.transform.position.x > 5);
+        Assert.Same(thrower.follower.gameObject, ball.follow);
+        Host.Click(Vector3.zero);
+        Host.Seconds(2);
+        Assert.Same(catcher.follower.gameObject, ball.follow);
         Assert.Equal(19, line.positionCount);
         Near(new Vector3(19, 0, 0), line.GetPosition(18));
         Assert.Empty(Host.Errors);

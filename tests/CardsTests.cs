@@ -7,7 +7,7 @@ using Xunit;
 public class CardsTests : Play
 {
     invo inv;
-    Item carrot, a, b;
+    Item carrot, pear, a, b;
 
     static Item Card(string name, float cost, Transform zone)
     {
@@ -47,6 +47,7 @@ public class CardsTests : Play
             inv.craft3 = Zone("craft3", cards);
             inv.result = Zone("result", cards);
             carrot = Card("carrot", price, shop.transform);
+            pear = Card("pear", 5, shop.transform);
             a = Card("apple", 5, inv.zone_hand.transform);
             b = Card("sugar", 5, inv.zone_hand.transform);
             var wish = new GameObject("wish").AddComponent<Iwant>();
@@ -69,10 +70,11 @@ public class CardsTests : Play
     }
 
     [Fact]
-    public void Cards_are_bought_sold_and_crafted_by_pressing_them()
+    public void Cards_are_bought_sold_and_crafted_by_pressing_them_and_a_sale_makes_room_in_a_full_hand()
     {
         Shop();
         Assert.Equal(2, inv.zone_hand.count);
+        inv.zone_hand.maxcount = 3;
         carrot.OnPointerDown(Pointer(carrot));
         Assert.Equal(inv.zone_hand.transform, carrot.transform.parent);
         Assert.Equal(70, inv.money);
@@ -81,6 +83,8 @@ public class CardsTests : Play
         Assert.Equal(82, inv.money);
         Host.Frames(1);
         Assert.True(carrot == null);
+        pear.OnPointerDown(Pointer(pear));
+        Assert.Equal(inv.zone_hand.transform, pear.transform.parent);
 
         inv.make = invo.imake.craft;
         a.OnPointerDown(Pointer(a));

@@ -81,8 +81,6 @@ public class MatchTests : Play
     public void A_win_adds_the_rewards_and_Quit_goes_to_the_menu_once_the_xp_is_counted()
     {
         Level(() => match.invoke_finish = 1);
-        var reward = Resources.Load<GameObject>("CanvasEnd").GetComponent<ending>();
-        reward.Money = 100; reward.wood = 2; reward.stone = 3;
         Host.Seconds(1);
         match.youwin = true;
         Host.Seconds(1.1f);
@@ -90,8 +88,8 @@ public class MatchTests : Play
         Host.Seconds(3);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
         Assert.InRange(m.money, 100, 199);
-        Assert.Equal(2, m.wood);
-        Assert.Equal(3, m.stone);
+        Assert.Equal(10, m.wood);
+        Assert.Equal(10, m.stone);
         PauseTests.Click("Quit");
         Host.Seconds(3);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
