@@ -112,7 +112,7 @@ static class Program
             m.Next_Level = new[] { "Level3", "Level1", "Level2" };
             m.opt_mode = Mode_de_jeu.Ffa;
             var s = new GameObject("Sonman").AddComponent<Sonman>();
-            s.mix = new UnityEngine.Audio.AudioMixer();
+            s.mix = new UnityEngine.Audio.AudioMixer { groups = { new UnityEngine.Audio.AudioMixerGroup { name = "Master" }, new UnityEngine.Audio.AudioMixerGroup { name = "sfx" } } };
             s.Muse = s.gameObject.AddComponent<AudioSource>();
             foreach (Sonnore so in Enum.GetValues(typeof(Sonnore)))
             {

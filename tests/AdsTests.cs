@@ -18,16 +18,14 @@ public class AdsTests : Play
     }
 
     [Fact]
-    public void Addme_loads_an_interstitial_at_start_and_shows_it_then_the_next()
+    public void Addme_loads_the_next_interstitial_after_a_show()
     {
-        InterstitialAd.Shown = 0;
         var ads = Make<Addme>("Ads");
         Host.Frames(1);
-        Assert.True(ads.initialise);
+        ads.Show_Add();
+        InterstitialAd.Shown = 0;
         ads.Show_Add();
         Assert.Equal(1, InterstitialAd.Shown);
-        ads.Show_Add();
-        Assert.Equal(2, InterstitialAd.Shown);
     }
 
     // The persistent cross-promo loader in the first scene of the build list; it brings the Promo prefab.

@@ -257,6 +257,7 @@ public class ArcadeTests : Play
             h.GetComponent<Fast_Replace>().tt = Tagg.Respawn;
             h.GetComponent<Fast_Replace>().wait = 0;
             h.collid = h.GetComponent<BoxCollider>();
+            foreach (var clip in new[] { "open", "close" }) h.GetComponent<Animation>().AddClip(new AnimationClip(), clip);
             using (Host.Assets()) h.heal = new GameObject("heal");
         });
         Host.Frames(1);

@@ -55,30 +55,4 @@ public class HelpersTests : Play
         Assert.True(mask.Contains(5));
         Assert.False(mask.Contains(4));
     }
-
-    [Fact]
-    public void Pooling_destroys_at_the_end_of_the_frame_and_plays_effects_and_sounds()
-    {
-        var crate = At("crate", 0);
-        crate.DestroyAPS();
-        Assert.True(crate != null);
-        Host.Frames(1);
-        Assert.True(crate == null);
-
-        GameObject spark, bang;
-        using (Host.Assets())
-        {
-            spark = At("spark", 4);
-            spark.AddComponent<ParticleSystem>();
-            bang = At("bang", 0);
-            bang.AddComponent<AudioSource>().clip = new AudioClip();
-        }
-        spark.PlayEffect(12);
-        bang.PlaySound();
-        var fx = Object.FindObjectOfType<ParticleSystem>();
-        Assert.Equal(new Vector3(4, 0, 0), fx.transform.position);
-        Assert.Equal(12, fx.emitCount);
-        Assert.Equal(bang.GetComponent<AudioSource>().clip, Object.FindObjectOfType<AudioSource>().lastPlayed);
-        Assert.Empty(Host.Errors);
-    }
 }

@@ -12,7 +12,7 @@ public class HudTests : Play
     {
         return Make<Sonman>("Sonman", s =>
         {
-            s.mix = new AudioMixer();
+            s.mix = new AudioMixer { groups = { new AudioMixerGroup { name = "Master" }, new AudioMixerGroup { name = "sfx" } } };
             s.Muse = s.gameObject.AddComponent<AudioSource>();
             foreach (Sonnore so in Enum.GetValues(typeof(Sonnore)))
             {

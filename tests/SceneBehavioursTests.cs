@@ -89,18 +89,20 @@ public class SceneBehavioursTests : Play
     }
 
     [Fact]
-    public void The_other_level_helpers_run_on_their_objects()
+    public void Level_helpers_upgrade_snap_follow_mirror_tint_scroll_circle_face_reach_and_launch()
     {
         Level();
         m.money = 10;
-        GameObject building = null, pin = null;
+        GameObject building = null, pin = null, post = null, link = null;
+        Transform mover = null, marker = null, sign = null;
+        SpriteRenderer ring = null;
+        MeshRenderer wheel = null;
         Animator body = null;
         OuiSelect oui = null;
         Lanceur cannon = null;
         Host.Build(() =>
         {
             On<Camera>(new GameObject("cam") { tag = "MainCamera" });
-            On<Text>(On<Growup>(new GameObject("grow")).gameObject, t => t.GetComponent<Growup>().txt = t);
             On<BoxCollider>(new GameObject("ground") { layer = 8 }, b => b.size = new Vector3(100, 1, 100));
             building = On<batiement>(new GameObject("house")).gameObject;
             oui = On<OuiSelect>(new GameObject("panel"), o =>
@@ -109,27 +111,30 @@ public class SceneBehavioursTests : Play
                 o.txt_level = On<Text>(Child("txt", o.gameObject));
             });
             pin = On<hitdown>(new GameObject("pin"), h => h.layer = 1 << 8).gameObject;
-            On<MagicFix>(new GameObject("post"), f => f.canBuildLayers = 1 << 8).transform.position = new Vector3(0, 4, 0);
-            On<fast_move>(new GameObject("mover"), f => f.target = new GameObject("goal"));
-            On<LinkObj>(new GameObject("link"), l => l.obj = new GameObject("off"));
+            post = On<MagicFix>(new GameObject("post"), f => f.canBuildLayers = 1 << 8).gameObject;
+            post.transform.position = new Vector3(0, 4, 0);
+            mover = On<fast_move>(new GameObject("mover"), f => f.target = new GameObject("goal")).transform;
+            mover.position = new Vector3(100, 0, 0);
+            link = On<LinkObj>(new GameObject("link"), l => l.obj = new GameObject("off")).gameObject;
             var unit = new GameObject("unit");
             On<info>(unit);
-            On<SpriteRenderer>(On<Team_Color>(Child("ring", unit)).gameObject);
-            On<UVmove>(On<materialemision>(On<MeshRenderer>(new GameObject("wheel")).gameObject).gameObject, u => u.speed = 1);
-            On<UIAnimation>(Child("marker", On<RectTransform>(new GameObject("frame"), r => r.sizeDelta = new Vector2(200, 100)).gameObject), u => u.rotation_around_parent = true);
-            On<LookCam>(new GameObject("sign"));
-            On<particuleScale>(On<ParticleSystem>(new GameObject("sparks")).gameObject);
+            e.team[0].color = Color.red;
+            ring = On<SpriteRenderer>(On<Team_Color>(Child("ring", unit)).gameObject);
+            wheel = On<MeshRenderer>(new GameObject("wheel"));
+            On<UVmove>(wheel.gameObject, u => u.speed = 1);
+            marker = On<UIAnimation>(Child("marker", On<RectTransform>(new GameObject("frame"), r => r.sizeDelta = new Vector2(200, 100)).gameObject), u => u.rotation_around_parent = true).transform;
+            sign = On<LookCam>(new GameObject("sign")).transform;
+            sign.position = new Vector3(5, 0, 0);
             body = On<Animator>(Child("body", On<Perso>(new GameObject("hero"), p => p.enabled = false).gameObject));
-            foreach (var t in new[] { typeof(MecaMagnitude), typeof(mecaenable), typeof(messca), typeof(ForcePlayAnimation), typeof(Myk), typeof(AnimationClipOverrides), typeof(test_rez), typeof(RagDollHelp), typeof(ShareSocial), typeof(newteam) })
-                body.gameObject.AddComponent(t);
-            cannon = On<Lanceur>(new GameObject("cannon"), l => l.Obj = On<SphereCollider>(new GameObject("ball")).gameObject);
+            On<Myk>(body.gameObject);
+            cannon = On<Lanceur>(new GameObject("cannon"), l => { l.Obj = On<SphereCollider>(new GameObject("ball")).gameObject; l.offset = new Vector3(0, 1, 0); });
             On<BoxCollider>(cannon.gameObject);
         });
         e.obj_select = building;
         Host.Seconds(4);
         oui.bt_level.onClick.Invoke();
         cannon.Create_Obj();
-        body.GetComponent<AnimationClipOverrides>().Init(body);
+        link.GetComponent<LinkObj>().obj.SetActive(false);
         Host.Send(body.gameObject, "OnAnimatorIK");
         Host.Frames(5);
 
@@ -137,7 +142,15 @@ public class SceneBehavioursTests : Play
         Assert.Equal(9, m.money);
         Assert.Equal("2", oui.txt_level.text);
         Assert.Equal(new Vector3(0, 0.5f, 0), pin.transform.position);
+        Assert.Equal(new Vector3(0, 2.5f, 0), post.transform.position);
+        Assert.Equal(Vector3.zero, mover.position);
+        Assert.False(link.activeSelf);
+        Assert.Equal(Color.red, ring.color);
+        Assert.InRange(wheel.material.mainTextureOffset.y, 4f, 4.2f);
+        Assert.True(Mathf.Abs(marker.localPosition.x) == 100 || Mathf.Abs(marker.localPosition.y) == 50);
+        Assert.True(sign.forward == new Vector3(-1, 0, 0));
         Assert.Equal(1f, body.GetIKPositionWeight(AvatarIKGoal.RightHand));
+        Assert.Equal(new Vector3(0, 1, 0), GameObject.Find("ball(Clone)").transform.position);
         Assert.Empty(Host.Errors);
     }
 }

@@ -12,7 +12,7 @@ public class ShopTests : Play
     internal static Sonman Sounds()
     {
         var s = new GameObject("Sonman").AddComponent<Sonman>();
-        s.mix = new AudioMixer();
+        s.mix = new AudioMixer { groups = { new AudioMixerGroup { name = "Master" }, new AudioMixerGroup { name = "sfx" } } };
         foreach (Sonnore n in Enum.GetValues(typeof(Sonnore)))
         {
             var a = new GameObject(n.ToString()).AddComponent<AudioSource>();

@@ -1,26 +1,30 @@
-// Stand-in for UnityEngine.Animation (the legacy component, plain): Play a clip by name; it plays for the clip's length.
+// Stand-in for UnityEngine.Animation (the legacy component, plain): it holds the clips added to it; Play starts one of them by name, for the clip's length.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Animation : Behaviour
     {
-        public AnimationClip clip;
+        readonly List<AnimationClip> clips = new List<AnimationClip>();
         string playing;
         float time, length;
 
         public Animation() { }
 
-        public AnimationClip GetClip(string name)
+        // As in Unity, the clip is held under newName.
+        public void AddClip(AnimationClip clip, string newName)
         {
-            return clip != null && clip.name == name ? clip : null;
+            clips.Add(new AnimationClip { name = newName, length = clip.length });
         }
 
-        // An unknown name plays for 1 second.
+        // A name the component holds no clip for plays nothing.
         public bool Play(string animation)
         {
-            AnimationClip c = GetClip(animation);
+            AnimationClip c = clips.Find(k => k.name == animation);
+            if (c == null) return false;
             playing = animation;
             time = 0f;
-            length = c != null ? c.length : 1f;
+            length = c.length;
             return true;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Audio.AudioMixer and AudioMixerGroup (plain): a mixer answers the groups named as asked.
+// Stand-in for UnityEngine.Audio.AudioMixer and AudioMixerGroup (plain): a mixer holds the groups its scene gives it.
 using System.Collections.Generic;
 
 namespace UnityEngine.Audio
@@ -11,18 +11,10 @@ namespace UnityEngine.Audio
     {
         public List<AudioMixerGroup> groups = new List<AudioMixerGroup>();
 
-        // The groups whose name contains subPath (ignoring case); a mixer without one makes it, so "sfx" always answers.
+        // The groups whose name contains subPath (ignoring case); none when the mixer has no such group.
         public AudioMixerGroup[] FindMatchingGroups(string subPath)
         {
-            var found = groups.FindAll(g => g != null && g.name != null && g.name.ToLowerInvariant().Contains((subPath ?? "").ToLowerInvariant()));
-            if (found.Count == 0)
-            {
-                var g = new AudioMixerGroup();
-                g.name = subPath;
-                groups.Add(g);
-                found.Add(g);
-            }
-            return found.ToArray();
+            return groups.FindAll(g => g != null && g.name != null && g.name.ToLowerInvariant().Contains((subPath ?? "").ToLowerInvariant())).ToArray();
         }
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         // Host's part: each clip started by Play or PlayOneShot, in order (Play with no clip adds null), and their count.
         public List<AudioClip> played = new List<AudioClip>();
         public int playCount;
-        public AudioClip lastPlayed;
 
         bool playing;
         float playLeft, oneShotLeft;
@@ -47,7 +46,7 @@ namespace UnityEngine
             oneShotLeft = Mathf.Max(oneShotLeft, Duration(clip));
         }
 
-        void Record(AudioClip c) { played.Add(c); lastPlayed = c; playCount++; }
+        void Record(AudioClip c) { played.Add(c); playCount++; }
         float Duration(AudioClip c) { return c.length / Mathf.Max(Mathf.Abs(pitch), 0.01f); }
 
         // Sound runs on real time, whatever the time scale.
