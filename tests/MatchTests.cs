@@ -11,7 +11,7 @@ public class MatchTests : Play
     void Level(System.Action more = null)
     {
         GameObject hero;
-        using (Host.Assets()) hero = PauseTests.Fighter("Hero");
+        using (Host.Assets()) (hero = PauseTests.Fighter("Hero")).tag = "Player";
         m = Make<manage>("manage", x =>
         {
             x.opt_mode = Mode_de_jeu.Ffa;
@@ -41,19 +41,19 @@ public class MatchTests : Play
         Level(() => match.invoke_finish = 2);
         Host.Seconds(1);
         Assert.True(match.ready);
-        match.score = 120;
+        Host.Send(Make<hit>("rock").gameObject, "OnCollisionEnter", new Collision(match.player.GetComponent<Collider>(), Vector3.zero));
         Host.Seconds(6);
         Assert.Equal("Perso", match.player.name);
         Assert.True(match.boss.GetComponent<Perso>().boss);
         var end = Object.FindObjectOfType<ending>();
-        Assert.Contains("Score : 120", end.txt_info.text);
+        Assert.Contains("Score : 150", end.txt_info.text);
         Assert.Contains("Best : 50", end.txt_info.text);
-        Assert.Equal(120, m.lvl[1]);
+        Assert.Equal(150, m.lvl[1]);
         Assert.True(m.Xp >= 1400);
         Assert.Equal(1, m.ilvl);
         Assert.Equal(0, m.money);
         Assert.Equal(1, m.HautFait.win);
-        Assert.Equal(new[] { 0, 120 }, ES2.LoadArray<int>("lvl"));
+        Assert.Equal(new[] { 0, 150 }, ES2.LoadArray<int>("lvl"));
         Assert.Empty(Host.Errors);
     }
 
@@ -80,9 +80,9 @@ public class MatchTests : Play
     [Fact]
     public void A_win_adds_the_rewards_and_Quit_goes_to_the_menu_once_the_xp_is_counted()
     {
-        Level(() => match.invoke_finish = 1);
+        Level();
         Host.Seconds(1);
-        match.youwin = true;
+        match.boss.GetComponent<Perso>().takedmg(match.player.GetComponent<Perso>(), 5000);
         Host.Seconds(1.1f);
         PauseTests.Click("Quit");
         Host.Seconds(3);

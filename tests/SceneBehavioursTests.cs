@@ -11,7 +11,7 @@ public class SceneBehavioursTests : Play
     void Level()
     {
         HudTests.NewSonman();
-        m = Make<manage>("manage");
+        m = Make<manage>("manage", x => x.lvl = new int[1]);
         e = HudTests.NewEasy();
         e.player = new GameObject("player");
     }
@@ -80,7 +80,7 @@ public class SceneBehavioursTests : Play
         Host.Frames(2);
         Assert.True(truck.GetComponentInChildren<ParticleSystem>().emitCount >= 4);
 
-        e.isfinish = true;
+        e.Finish();
         Host.Frames(1);
         Assert.False(help.activeSelf);
         Host.Seconds(14);
