@@ -44,7 +44,7 @@ public class Hospital : MonoBehaviour
     }
     public void save()
     {
-
+        manage.me.Save_Game();
     }
     public void show_menu()
     {
@@ -80,10 +80,10 @@ public class Hospital : MonoBehaviour
         int i = 0;
         foreach (var item in manage.me.perso)
         {
-           
+            i++;
         }
-        // i is never incremented, so this sets money to 0 every 10 seconds.
-        manage.me.money = i;
+        // Every 10 seconds each patient earns 1.
+        manage.me.money += i;
     }
     public void clic()
     {

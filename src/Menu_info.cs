@@ -64,8 +64,6 @@ public class Menu_info : MonoBehaviour {
             cadena.SetActive(false);
             txt_level.text = string.Empty  + name;
         }
-        bouto.enabled = true;
-        cadena.SetActive(false);
     }
     // Update is called once per frame
     void Update () {

@@ -172,8 +172,10 @@ if (bot) {
 			
 			boss_dmg = (int)((easy.me.scriptplayer.stat.atk * 50) + (easy.me.scriptplayer.stat.atk * (manage.me.inlevel + 1)));
 			
-		stat.atk = boss_dmg;	
-		stat.max_life = boss_hp;		
+		// boss_hp is written into atk and boss_dmg into max_life, so the boss life comes from the
+		// attack formula.
+		stat.atk = boss_hp;	
+		stat.max_life = boss_dmg;		
 	}
 	
 	

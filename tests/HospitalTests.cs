@@ -13,7 +13,7 @@ public class HospitalTests : Play
     }
 
     [Fact]
-    public void Patients_arrive_the_camera_follows_one_and_an_order_sends_it_to_care()
+    public void Patients_arrive_the_camera_follows_one_an_order_sends_it_to_care_and_each_pays_every_tick()
     {
         GameObject prefab;
         using (Host.Assets())
@@ -28,6 +28,8 @@ public class HospitalTests : Play
         follow cam = null;
         GameObject care = null;
         UnityEngine.AI.NavMeshAgent walker = null;
+        // Seeded so that gm's drift (every 3 to 6 s) falls outside the second around each pay tick and the save.
+        Random.InitState(1);
         Host.Build(() =>
         {
             m = new GameObject("manage").AddComponent<manage>();
@@ -78,6 +80,17 @@ public class HospitalTests : Play
         Assert.Equal(other.iam, m.inperso);
         hospital.show_menu();
         Assert.True(hospital.menu.activeSelf);
+
+        // The pay ticks fall at about 11.5 s and 21.5 s, the save at 61.5 s.
+        for (int tick = 0; tick < 2; tick++)
+        {
+            int before = m.money;
+            Host.Seconds(1);
+            Assert.Equal(before + patients.Length, m.money);
+            Host.Seconds(9);
+        }
+        Host.Seconds(31);
+        Assert.Equal(m.money, ES2.Load<int>("money"));
         Assert.Empty(Host.Errors);
     }
 }

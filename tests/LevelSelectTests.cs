@@ -48,39 +48,45 @@ public class LevelSelectTests : Play
         return Object.FindObjectsOfType<Menu_info>().OrderBy(i => int.Parse(i.name)).ToArray();
     }
 
-    static void Click(Component c) { c.GetComponent<Button>().onClick.Invoke(); }
+    // A tap, as the event system delivers it: only to an enabled, interactable button.
+    static void Click(Component c) { var b = c.GetComponent<Button>(); if (b.enabled && b.interactable) b.onClick.Invoke(); }
 
     [Fact]
-    public void The_grid_shows_best_scores_and_a_button_loads_its_level_once()
+    public void The_grid_shows_best_scores_and_locks_and_H_opens_a_locked_level_that_loads_once()
     {
         var grid = Grid(new[] { 0, 120, 0, 0, 0 }, false);
         Assert.Equal(new[] { "1", "2", "3", "4" }, grid.Select(b => b.name));
         Assert.Equal(new[] { "120", "", "", "" }, grid.Select(b => b.txt_score.text));
         Assert.Equal(new[] { "1", "Lvl2", "", "" }, grid.Select(b => b.txt_level.text));
+        Assert.Equal(new[] { false, false, true, true }, grid.Select(b => b.cadena.activeSelf));
         Assert.Equal(new Vector3(2, 1, 0), grid[3].transform.position);
 
         Assert.False(grid[1].GetComponent<Button>().interactable);
         Host.Seconds(1.1f);
         Assert.True(grid[1].GetComponent<Button>().interactable);
         Assert.Equal(1f, grid[1].GetComponent<Image>().fillAmount);
+        Click(grid[2]);
+        Host.Frames(2);
+        Assert.Empty(loads);
 
         Host.Press(KeyCode.H);
         Host.Frames(1);
         Assert.All(m.lvl, v => Assert.Equal(10, v));
         Assert.Equal("10", grid[2].txt_score.text);
+        Assert.False(grid[2].cadena.activeSelf);
 
-        Click(grid[1]);
-        Click(grid[1]);
+        Click(grid[2]);
+        Click(grid[2]);
         Host.Frames(2);
-        Assert.Equal("C", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, loads["C"]);
+        Assert.Equal("A", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, loads["A"]);
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void MultiLevel_turns_the_grid_into_the_page_of_ten_then_loads()
     {
-        var grid = Grid(new int[30], true);
+        var grid = Grid(Enumerable.Repeat(1, 30).ToArray(), true);
         Host.Seconds(1.1f);
         Click(grid[2]);
         Host.Frames(1);

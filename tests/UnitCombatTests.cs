@@ -130,17 +130,20 @@ public class UnitCombatTests : Play
     }
 
     [Fact]
-    public void The_boss_takes_its_life_from_the_players_and_its_kill_wins_and_raises_ilvl()
+    public void The_boss_takes_its_life_and_attack_from_the_players_and_its_kill_wins_and_raises_ilvl()
     {
         World();
         var boss = Unit("Boss", 1, new Vector3(0, 0, 2), i => { i.bot = i.boss = i.dosetup = true; });
         Host.Frames(3);
-        Assert.Equal(300 / 75 + 1, boss.stat.max_life);
-        Assert.Equal(10 * 50 + 10 * 1, boss.stat.atk);
-        player.GetComponent<PlayerSkill>().do_Skill(0);
+        Assert.Equal(10 * 50 + 10 * 1, boss.stat.max_life);
+        Assert.Equal(300 / 75 + 1, boss.stat.atk);
+        var skills = player.GetComponent<PlayerSkill>();
+        for (int hit = 0; hit < 50; hit++) { skills.do_Skill(0); Host.Seconds(0.2f); }
+        Assert.Equal(10, boss.stat.life);
+        skills.do_Skill(0);
         Assert.True(boss.dead);
         Assert.True(arena.youwin);
         Assert.Equal(1, manage.me.ilvl);
-        Assert.InRange(arena.score, 10 + 250 + 2500, 10 + 499 + 4999);
+        Assert.InRange(arena.score, 510 + 250 + 2500, 510 + 499 + 4999);
     }
 }
