@@ -12,6 +12,7 @@ public class MovementTests : Play
             e.team = new List<easy.Team> { new easy.Team { unit = new List<GameObject>() }, new easy.Team { unit = new List<GameObject>() } };
         });
         Make<Camera>("Camera", c => c.tag = "MainCamera");
+        Make<BoxCollider>("Floor", f => { f.size = new Vector3(100, 1, 100); f.transform.position = new Vector3(0, -0.5f, 0); });
     }
 
     // A unit as a level holds it: its info (team, bot) and the parts added by `add`.
@@ -27,7 +28,7 @@ public class MovementTests : Play
     [Fact]
     public void A_unit_walks_on_the_axis_a_cible_picks_the_nearest_enemy_and_mijump_lands_on_its_point()
     {
-        var walker = Unit("Perso", 0, Vector3.zero, false, g => { g.AddComponent<CharacterController>(); g.AddComponent<Animator>(); g.AddComponent<deplace>(); });
+        var walker = Unit("Perso", 0, Vector3.zero, false, g => { g.AddComponent<CharacterController>().center = Vector3.up; g.AddComponent<Animator>(); g.AddComponent<deplace>(); });
         var seeker = Unit("Seeker", 0, new Vector3(20, 0, 0), false, g => g.AddComponent<cible>().cible_info = true);
         Unit("Friend", 0, new Vector3(21, 0, 0));
         var near = Unit("Near", 1, new Vector3(23, 0, 0));
@@ -44,6 +45,7 @@ public class MovementTests : Play
         Host.Seconds(1);
         Assert.InRange(walker.transform.position.z, 5f, 10f);
         Assert.Equal(0f, walker.transform.position.x, 3);
+        Assert.Equal(0f, walker.transform.position.y, 3);
         Assert.Equal(1f, walker.GetComponent<Animator>().GetFloat("Vertical"));
 
         Host.Seconds(0.2f);
@@ -84,15 +86,14 @@ public class MovementTests : Play
     [Fact]
     public void Superjump_leaps_ahead_only_from_the_ground()
     {
-        var jumper = Make<Basic_anim>("Jumper", b => { b.gameObject.AddComponent<CharacterController>().center = Vector3.up; b.gameObject.AddComponent<superjump>(); });
+        var jumper = Make<Basic_anim>("Jumper", b => { b.transform.position = Vector3.up * 5; b.gameObject.AddComponent<CharacterController>().center = Vector3.up; b.gameObject.AddComponent<superjump>(); });
         Host.Frames(1);
         jumper.car.Move(Vector3.down);
         ETCInput.Press("jump");
         Host.Seconds(1);
-        Assert.Equal(Vector3.down, jumper.transform.position);
+        Assert.Equal(Vector3.up * 4, jumper.transform.position);
 
-        Make<BoxCollider>("Floor", f => { f.size = new Vector3(100, 1, 100); f.transform.position = new Vector3(0, -1.5f, 0); });
-        jumper.car.Move(Vector3.down);
+        jumper.car.Move(Vector3.down * 10);
         ETCInput.Press("jump");
         Host.Seconds(1);
         Assert.InRange(jumper.transform.position.z, 20f, 25.01f);
