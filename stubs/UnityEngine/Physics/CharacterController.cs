@@ -8,10 +8,10 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
 
-        public bool isGrounded { get; private set; }
+        public bool isGrounded { get { return collisionFlags == CollisionFlags.Below; } }
         // The motion of the last Move divided by the frame time.
         public Vector3 velocity { get; set; }
-        public CollisionFlags collisionFlags { get; set; }
+        public CollisionFlags collisionFlags { get; private set; }
 
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalExtents(Vector3 scale) { return CapsuleCollider.CapsuleExtents(radius, height, scale); }
@@ -27,7 +27,6 @@ namespace UnityEngine
                 if (axis == Vector3.up && wanted < 0f && d > wanted) collisionFlags = CollisionFlags.Below;
                 transform.position = transform.position + axis * d;
             }
-            isGrounded = collisionFlags == CollisionFlags.Below;
             velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
         }
