@@ -113,7 +113,8 @@ public class ending : MonoBehaviour
             manage.me.stone += stone;
         }
 
-        manage.me.HautFait.win++;
+        if(easy.me.youwin)
+            manage.me.HautFait.win++;
         yield return new WaitForSeconds(1.5f);
         // Saving waits 1.5 seconds after rewards are applied.
         manage.me.Save_Game();
@@ -149,6 +150,7 @@ public class ending : MonoBehaviour
     public IEnumerator grow_level()
     {
         manage.me.ilvl++;
+        manage.me.Save_Game();
         Debug.Log("You Got Level Up");
         yield return new WaitForSeconds(0);
     }
@@ -184,7 +186,8 @@ public class ending : MonoBehaviour
 
         yield return new WaitForSeconds(2);
 
-        if(Restart_Level==false)
+        // Quit always goes to the menu; only Restart continues in place when Restart_Level is off.
+        if(Restart_Level==false && name != "Menu")
             Continue();
         else
             SceneManager.LoadScene(name);

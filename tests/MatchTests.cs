@@ -52,7 +52,7 @@ public class MatchTests : Play
         Assert.True(m.Xp >= 1400);
         Assert.Equal(1, m.ilvl);
         Assert.Equal(0, m.money);
-        Assert.Equal(1, m.HautFait.win);
+        Assert.Equal(0, m.HautFait.win);
         Assert.Equal(new[] { 0, 150 }, ES2.LoadArray<int>("lvl"));
         Assert.Empty(Host.Errors);
     }
@@ -90,6 +90,21 @@ public class MatchTests : Play
         Assert.InRange(m.money, 100, 199);
         Assert.Equal(10, m.wood);
         Assert.Equal(10, m.stone);
+        Assert.Equal(1, m.HautFait.win);
+        PauseTests.Click("Quit");
+        Host.Seconds(3);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Quit_goes_to_the_menu_also_where_Restart_continues_in_place()
+    {
+        Level(() => match.invoke_finish = 1);
+        Host.Seconds(5);
+        var end = Object.FindObjectOfType<ending>();
+        Assert.True(end.ready);
+        end.Restart_Level = false;
         PauseTests.Click("Quit");
         Host.Seconds(3);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
