@@ -17,8 +17,13 @@ public class Addme : MonoBehaviour
         me = this;
 
 
-        // Every scene load requests a fresh ad; the handler is never removed here.
+        // Every scene load requests a fresh ad; the handler is removed when this object is destroyed.
         SceneManager.sceneLoaded += OnLevelChange;
+    }
+
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnLevelChange;
     }
 
     public void OnLevelChange(Scene scene, LoadSceneMode mode)

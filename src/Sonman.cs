@@ -62,8 +62,10 @@ public class Sonman : MonoBehaviour
         me = this;
         // Kept across scene loads so Sonman.me stays valid in every scene.
         DontDestroyOnLoad(this);
+    }
 
-
+    private void OnEnable()
+    {
         SceneManager.sceneLoaded += OnLevelChange;
     }
 

@@ -160,11 +160,16 @@ public class easy : MonoBehaviour, ISerializationCallbackReceiver
     {
          // The last easy to wake replaces me; earlier instances are not cleared.
          me = this;
-         // Subscribed on every Awake and never removed, so handlers accumulate across reloads.
+         // Subscribed on every Awake and removed when this instance is destroyed.
          SceneManager.sceneLoaded += OnLevelChange;
         
         
 
+    }
+
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnLevelChange;
     }
 
     public void Refresh()

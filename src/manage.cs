@@ -130,7 +130,12 @@ public static manage me {
 
     void Awake() {
 
-        // The last instance to wake becomes me. The object survives scene loads.
+        // The first instance to wake stays me and survives scene loads; a copy brought by a
+        // later load of its scene removes itself.
+        if (me != null && me != this) {
+            Destroy(gameObject);
+            return;
+        }
         me = this;
 
         DontDestroyOnLoad(gameObject);

@@ -83,6 +83,19 @@ public class PauseTests : Play
     }
 
     [Fact]
+    public void Back_from_the_menu_that_holds_manage_one_Escape_still_pauses_the_level()
+    {
+        Sounds();
+        Host.Scene("Menu", () => new GameObject("manage").AddComponent<manage>());
+        Host.Scene("Level1", () => { });
+        foreach (var scene in new[] { "Menu", "Level1", "Menu", "Level1" }) { Host.Open(scene); Host.Frames(1); }
+        Assert.Single(Object.FindObjectsOfType<manage>());
+        Escape();
+        Assert.NotNull(Object.FindObjectOfType<Pause>());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void No_pause_once_the_match_is_finished()
     {
         Level();
