@@ -18,8 +18,7 @@ public class CoolDownTiming : MonoBehaviour {
     {
         txt = this.GetComponent<Text>();
         start_time = Time.realtimeSinceStartup;
-        // Lookup table of "00".."59" so formatting avoids per-frame string padding; index must
-        // stay in 0..59.
+        // Lookup table of "00".."59" so formatting avoids per-frame string padding.
         soixante = new string[60];
         for (int i = 0; i < 60; i++)
         {
@@ -49,15 +48,15 @@ public class CoolDownTiming : MonoBehaviour {
 
     void FormatTime(float value)
     {
-        // Example: 125.7 seconds gives minute 2, seconde 5; after 3600 seconds minute reaches 60
-        // and indexes past the table.
+        // Example: 125.7 seconds gives minute 2, seconde 5; from 3600 seconds on, minute is past
+        // the table and is written out as it is, e.g. "75:00".
         minute = (int) value / 60;
         
         seconde = (int) value % 60;
 
         if (draw_minute)
         {
-            txt.text = soixante[minute] + ":" + soixante[seconde];
+            txt.text = (minute < 60 ? soixante[minute] : minute.ToString()) + ":" + soixante[seconde];
         }
         else
         {

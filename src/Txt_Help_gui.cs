@@ -162,8 +162,8 @@ public class Txt_Help_gui : MonoBehaviour
         }
         else if (doo == Do.time)
         {
-            // Hour and minute are not zero-padded, so 9:05 shows as "9:5".
-            txtme = DateTime.Now.Hour + ":" + DateTime.Now.Minute;
+            // The hour is not zero-padded, the minute is, so 9:05 shows as "9:05".
+            txtme = DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString("00");
         }
         else if (doo == Do.name_perso)
         {
@@ -270,34 +270,31 @@ public class Txt_Help_gui : MonoBehaviour
 
         if (last != txtme)
         {
-            // This path parses both strings as integers, so it only suits numeric modes; an empty
-            // or non-numeric string throws FormatException.
-            if (instantaner)
+            // This path parses both strings as integers, so it only suits numeric modes; a first
+            // or an empty value is shown at once by the other path, a non-numeric one throws.
+            if (instantaner && !string.IsNullOrEmpty(last) && txtme != string.Empty)
             {
-                // Each branch sets last to txtme, after which the remaining checks compare equal,
-                // so at most one branch acts per update.
+                // last is the shown number; one branch steps it toward txtme per update, by 10
+                // while it is more than 10 away, then by 1.
                 if (int.Parse(last) > (int.Parse(txtme) + 10))
                 {
-                    txt.text = (int.Parse(last) + 10).ToString();
-                    last = txtme;
-                }
-
-                if (int.Parse(last) < (int.Parse(txtme) - 10))
-                {
                     txt.text = (int.Parse(last) - 10).ToString();
-                    last = txtme;
+                    last = txt.text;
                 }
-
-                if (int.Parse(last) > int.Parse(txtme))
+                else if (int.Parse(last) < (int.Parse(txtme) - 10))
                 {
-                    txt.text = (int.Parse(last) + 1).ToString();
-                    last = txtme;
+                    txt.text = (int.Parse(last) + 10).ToString();
+                    last = txt.text;
                 }
-
-                if (int.Parse(last) < int.Parse(txtme))
+                else if (int.Parse(last) > int.Parse(txtme))
                 {
                     txt.text = (int.Parse(last) - 1).ToString();
-                    last = txtme;
+                    last = txt.text;
+                }
+                else if (int.Parse(last) < int.Parse(txtme))
+                {
+                    txt.text = (int.Parse(last) + 1).ToString();
+                    last = txt.text;
                 }
             }
             else

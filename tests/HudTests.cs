@@ -95,6 +95,24 @@ public class HudTests : Play
     }
 
     [Fact]
+    public void A_counting_label_shows_its_first_value_then_counts_to_each_new_one()
+    {
+        var m = Make<manage>("manage", x => x.money = 250);
+        var label = Ui<Txt_Help_gui>("money", t => { t.doo = Txt_Help_gui.Do.Money; t.instantaner = true; }).GetComponent<Text>();
+        Host.Seconds(0.5f);
+        Assert.Equal("250", label.text);
+        m.money = 283;
+        Host.Seconds(0.3f);
+        Assert.InRange(int.Parse(label.text), 260, 282);
+        Host.Seconds(2);
+        Assert.Equal("283", label.text);
+        m.money = 100;
+        Host.Seconds(5);
+        Assert.Equal("100", label.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void Big_numbers_show_with_their_suffix_and_a_group_lights_exactly_the_stat()
     {
         var m = Make<manage>("manage", x => { x.money = 1500; x.Global_Stat.level = 3; });
