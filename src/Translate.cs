@@ -144,9 +144,13 @@ public class Translate : MonoBehaviour
         if (www.isDone && (string.IsNullOrEmpty(www.error)))
         {
             JSONNode N = JSONNode.Parse(www.text);
-            // The reply is a nested JSON array; [0][0][0] keeps only the text of the first
-            // translated segment.
-            translatedText = N[0][0][0];
+            // The reply is a nested JSON array with a segment a sentence; [0][i][0] is the text of
+            // each translated segment, joined here. The text is kept per call, across the yield.
+            string translatedText = string.Empty;
+            for (int i = 0; i < N[0].Count; i++)
+            {
+                translatedText += N[0][i][0];
+            }
             yield return translatedText;
             // Entries are appended as replies arrive, each one into the slot of the current lang.
             all[(int)lang].str.Add(translatedText);
@@ -179,7 +183,11 @@ public class Translate : MonoBehaviour
         if (www.isDone && (string.IsNullOrEmpty(www.error)))
         {
             JSONNode N = JSONNode.Parse(www.text);
-            translatedText = N[0][0][0];
+            string translatedText = string.Empty;
+            for (int i = 0; i < N[0].Count; i++)
+            {
+                translatedText += N[0][i][0];
+            }
             if (read != null)
             {
                 read.all[(int)lang].str.Add(translatedText);

@@ -105,14 +105,14 @@ public class OptionsTests : Play
         Assert.Empty(Host.Errors);
     }
 
-    Text Label()
+    Text Label(string text = "Bonjour")
     {
         Directory.CreateDirectory(saveFolder);
         Text label = null;
         Menu(() =>
         {
             label = new GameObject("Hello").AddComponent<Text>();
-            label.text = "Bonjour";
+            label.text = text;
             label.gameObject.AddComponent<Translate>().path = saveFolder;
         });
         m.opt_langue = Langue.de;
@@ -127,6 +127,16 @@ public class OptionsTests : Play
         var label = Label();
         Until(() => label.text != "Bonjour");
         Assert.Equal("[de] Bonjour", label.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void A_label_of_two_sentences_keeps_both_translated()
+    {
+        web = Serve(null);
+        var label = Label("Bonjour. Merci.");
+        Until(() => label.text != "Bonjour. Merci.");
+        Assert.Equal("[de] Bonjour. [de] Merci.", label.text);
         Assert.Empty(Host.Errors);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for SimpleJSON's JSONNode (small working parser): Parse, chained int indexer and string value, over System.Text.Json.
+// Stand-in for SimpleJSON's JSONNode (small working parser): Parse, chained int indexer, Count and string value, over System.Text.Json.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -27,6 +27,12 @@ namespace SimpleJSON
                 if (array == null || aIndex < 0 || aIndex >= array.Count) return new JSONNode(null);
                 return new JSONNode(array[aIndex]);
             }
+        }
+
+        // The number of items of an array, 0 for anything else.
+        public int Count
+        {
+            get { JsonArray array = node as JsonArray; return array == null ? 0 : array.Count; }
         }
 
         // The text of a string, the literal of a number or bool, the JSON of an array or object.

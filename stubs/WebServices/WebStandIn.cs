@@ -1,10 +1,11 @@
-// Stand-in for the two web services the game calls (plain, 127.0.0.1 only): the translate service, whose answer is the source text
-// marked with the target language (e.g. "[de] Bonjour", NOT a real translation), and the cross-promo files served from a folder.
+// Stand-in for the two web services the game calls (plain, 127.0.0.1 only): the translate service, whose answer is the source text,
+// a segment a sentence, each marked with the target language (e.g. "[de] Bonjour", NOT a real translation), and the cross-promo files served from a folder.
 using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 
@@ -67,8 +68,11 @@ namespace WebServices
                 string q = c.Request.QueryString["q"] ?? "";
                 string tl = c.Request.QueryString["tl"] ?? "";
                 string sl = c.Request.QueryString["sl"] ?? "auto";
-                JsonArray segment = new JsonArray("[" + tl + "] " + q, q, null, null, 1);
-                Send(c, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(new JsonArray(new JsonArray(segment), null, sl).ToJsonString()));
+                // As the service does, one segment a sentence.
+                JsonArray segments = new JsonArray();
+                foreach (string sentence in Regex.Split(q, @"(?<=[.!?] )"))
+                    segments.Add(new JsonArray("[" + tl + "] " + sentence, sentence, null, null, 1));
+                Send(c, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(new JsonArray(segments, null, sl).ToJsonString()));
                 return;
             }
             string id = c.Request.QueryString["id"];
