@@ -128,8 +128,8 @@ public class ending : MonoBehaviour
         {
             old_xp++;
             
-            // Reaching 999 means the next point wraps the slider to 0, so a level is gained.
-            if(slide_lvl.value==999)
+            // Each point reaching a multiple of 1000 wraps the slider to 0, so a level is gained.
+            if(old_xp%1000==0)
                 {
                     StartCoroutine("grow_level");
                 }

@@ -48,14 +48,14 @@ public class HideBylvl : MonoBehaviour
        
     }
     /// <summary>
-    /// r is drawn from 0 to i-1, since the integer Range excludes the max, so an element never
-    /// stays in its own slot on a step.
+    /// r is drawn from 0 to i, since the integer Range excludes the max, so an element may also
+    /// stay in its own slot on a step and every order can come out.
     /// </summary>
     public static void ShuffleArray<T>(T[] arr)
     {
         for (int i = arr.Length - 1; i > 0; i--)
         {
-            int r = UnityEngine.Random.Range(0, i);
+            int r = UnityEngine.Random.Range(0, i + 1);
             T tmp = arr[i];
             arr[i] = arr[r];
             arr[r] = tmp;

@@ -37,7 +37,7 @@ public class test_void : MonoBehaviour {
 		SomeFunction();
 		DateTime dt2 = DateTime.Now;
 		TimeSpan  ts = dt2.Subtract(dt);
-		Debug.Log("Duration in milliseconds: " + ts.Milliseconds);
+		Debug.Log("Duration in milliseconds: " + ts.TotalMilliseconds);
 	
 	}
 

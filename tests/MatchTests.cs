@@ -98,12 +98,14 @@ public class MatchTests : Play
     }
 
     [Fact]
-    public void Quit_goes_to_the_menu_also_where_Restart_continues_in_place()
+    public void From_999_xp_a_level_is_gained_and_Quit_goes_to_the_menu_also_where_Restart_continues_in_place()
     {
         Level(() => match.invoke_finish = 1);
+        m.Xp = 999;
         Host.Seconds(5);
         var end = Object.FindObjectOfType<ending>();
         Assert.True(end.ready);
+        Assert.Equal(1, m.ilvl);
         end.Restart_Level = false;
         PauseTests.Click("Quit");
         Host.Seconds(3);
