@@ -161,8 +161,11 @@ public class BuyBt : MonoBehaviour ,IPointerDownHandler,IPointerUpHandler{
 				easy.me.scriptplayer.meca.Play (Cross_Animation,0);
 			}
 
-			// Resources are charged only when this press already set ihave_buy through grow_stat.
-			// Food is never charged.
+			bt.onClick.Invoke();
+			action.Invoke ();
+
+			// Resources are charged only when this press set ihave_buy, through grow_stat or a Build
+			// wired to onClick or action. Food is never charged.
 			if (ihave_buy == true) {
 				manage.me.money -= money;
 				manage.me.stone -= stone;
@@ -177,9 +180,6 @@ public class BuyBt : MonoBehaviour ,IPointerDownHandler,IPointerUpHandler{
 				insprite = (insprite + 1) % spr.Length;
 				img.sprite = spr [insprite];
 			}
-
-			bt.onClick.Invoke();
-			action.Invoke ();
 
 
 			ElapsedTime = 0;

@@ -94,6 +94,25 @@ public class StatShopTests : Play
     }
 
     [Fact]
+    public void A_build_button_spawns_its_unit_at_a_tagged_point_and_charges_its_price()
+    {
+        var s = HudTests.NewSonman();
+        var m = Make<manage>("manage", x => { x.money = 100; x.wood = 10; });
+        Make<Transform>("spot", t => { t.tag = "Respawn"; t.position = new Vector3(3, 0, 0); });
+        GameObject hut;
+        using (Host.Assets()) hut = new GameObject("Hut");
+        var build = Shop("build", b => { b.obj = hut; b.tt = Tagg.Respawn; b.money = 30; b.wood = 5; });
+        build.GetComponent<Button>().onClick.AddListener(build.Build);
+        Host.Seconds(1.1f);
+        Press(build);
+        Assert.Equal(new Vector3(3, 0, 0), GameObject.Find("Hut(Clone)").transform.position);
+        Assert.Equal(70, m.money);
+        Assert.Equal(5, m.wood);
+        Assert.Equal(1, Played(s, Sonnore.buy));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void Bluff_pays_its_money_every_few_seconds_until_the_match_ends()
     {
         var m = Make<manage>("manage", x => x.money = 0);
