@@ -121,12 +121,12 @@ public class moba : MonoBehaviour {
     {
         if (easy.me.isfinish)
             return;
-        if (team[0].unit_count == 0)
+        if (team[1].unit_count == 0)
         {
             easy.me.youwin = true;
             easy.me.Finish();
         }
-        if (team[1].unit_count == 0)
+        if (team[0].unit_count == 0)
         {
             easy.me.Finish();
         }
@@ -157,7 +157,7 @@ public class moba : MonoBehaviour {
 
     public void bot_create(int ok)
     {
-        if(team[1].money >= (ok+1) * 10)
+        if(team[1].money > (ok+1) * 10)
         {
             team[1].money -= ((ok + 1) * 10);
             GameObject[] pos = GameObject.FindGameObjectsWithTag("Finish");
@@ -182,7 +182,7 @@ public class moba : MonoBehaviour {
         if (boss_life[t] != null)
             return;
 
-        GameObject g = null;
+        GameObject g = obj[t];
 
         GameObject[] pos = GameObject.FindGameObjectsWithTag("Respawn");
         GameObject rtt = pos[Random.Range(0, pos.Length)];
@@ -196,7 +196,7 @@ public class moba : MonoBehaviour {
         boss_life[t] = flo;
 
         change[t].GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-        team[t].all.Add(flo);
+        team[0].all.Add(flo);
     }
 
 
@@ -241,6 +241,9 @@ public class moba : MonoBehaviour {
         foreach (ChangeLook t in change)
         {
             if (t == null)
+                continue;
+            // A slot whose boss is gone is lit again; one whose boss still lives stays dim.
+            if (boss_life[System.Array.IndexOf(change, t)] == null)
             {
                 t.GetComponent<Image>().color = new Color(1, 1, 1, 1f);
             }

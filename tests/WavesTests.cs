@@ -103,4 +103,46 @@ public class WavesTests : Play
         Assert.True(arena.isfinish);
         Assert.True(arena.youwin);
     }
+
+    [Fact]
+    public void Moba_summons_the_players_boss_lights_its_slot_again_once_it_is_gone_and_a_side_without_units_loses()
+    {
+        Make<manage>("manage");
+        var arena = Make<easy>("easy", e => e.create_car = e.create_player = e.create_boss = Tagg.erase);
+        Make<Transform>("PLAYER");
+        Make<Transform>("FLAG BOSS");
+        Make<Transform>("Respawn", t => t.tag = "Respawn");
+        var unit = Prefab("Unit", g => { });
+        var chief = Prefab("Chief", g => { });
+        var slot = Make<ChangeLook>("slot", c => c.gameObject.AddComponent<Image>());
+        var battle = Make<moba>("moba", m =>
+        {
+            m.Count_Unit = 1;
+            m.obj = new List<GameObject> { null, chief };
+            m.change = new ChangeLook[] { null, slot };
+            m.boss_life = new GameObject[2];
+            m.team = new List<moba.Team>
+            {
+                new moba.Team { money = 10, unit = new List<GameObject> { unit }, all = new List<GameObject>(), txt_score = new GameObject("score0").AddComponent<Text>() },
+                new moba.Team { money = 0, unit = new List<GameObject> { unit }, all = new List<GameObject>(), txt_score = new GameObject("score1").AddComponent<Text>() },
+            };
+        });
+        Host.Seconds(0.6f);
+
+        battle.invoque_boss(1);
+        var boss = battle.boss_life[1];
+        Assert.Equal("Chief(Clone)", boss.name);
+        Assert.Equal(new[] { "pla", "Chief(Clone)" }, battle.team[0].all.Select(u => u.name));
+        battle.BossDead();
+        Assert.Equal(0.5f, slot.GetComponent<Image>().color.a);
+        Object.Destroy(boss);
+        Host.Frames(1);
+        battle.BossDead();
+        Assert.Equal(1f, slot.GetComponent<Image>().color.a);
+
+        battle.checkend();
+        Assert.True(arena.isfinish);
+        Assert.True(arena.youwin);
+        Assert.Empty(Host.Errors);
+    }
 }
