@@ -212,8 +212,8 @@ public void takedmg(info action)
 		}
 		
 		Debug.Log ("Info takedmg" + gameObject.name);
-			// Base damage is attack times attack speed; fast_mul is read but not applied here.
-			float final_dmg =   action.stat.atk * action.stat.speed_atk  ;
+			// Base damage is attack times attack speed, times the attacker's fast_mul.
+			float final_dmg =   action.stat.atk * action.stat.speed_atk * fast_mul ;
 			bool ss = false;
 			// critique is a percent chance out of 100; critique_factor adds a percent, e.g. factor
 			// 50 turns 20 damage into 30.

@@ -130,6 +130,18 @@ public class UnitCombatTests : Play
     }
 
     [Fact]
+    public void An_attacker_with_a_damage_multiplier_hits_that_many_times_harder()
+    {
+        World();
+        player.fast = player.gameObject.AddComponent<zmeca>();
+        player.fast.Dmg_Multiplier = 2;
+        var front = Bot("front", new Vector3(0, 0, 2), 100);
+        Host.Frames(3);
+        player.GetComponent<PlayerSkill>().do_Skill(0);
+        Assert.Equal(80, front.stat.life);
+    }
+
+    [Fact]
     public void The_boss_takes_its_life_and_attack_from_the_players_and_its_kill_wins_and_raises_ilvl()
     {
         World();
