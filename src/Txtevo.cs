@@ -118,7 +118,7 @@ public class Txtevo : MonoBehaviour
         if (type == 0)
         {
 
-            evo.me.fire -= cost;
+            evo.me.fire -= (int)cost;
             evo.me.cost_lvl[iam]++;
         }
         else if (type == 1)

@@ -156,7 +156,7 @@ public class unit : MonoBehaviour
         // Picks a random point within 2.5 units, then clamps it into the zone's bounds so
         // creatures never leave their block.
         Vector2 circle = UnityEngine.Random.insideUnitCircle * 2.5f;
-        pos += new Vector3(circle.x, circle.y, pos.z);
+        pos += new Vector3(circle.x, circle.y, 0);
         pos = zone.ClosestPointOnBounds(pos);
 
         // Level 4 creatures keep their post; checkpos still reschedules but leaves gopos alone.
