@@ -444,9 +444,8 @@ public class SimCraft : MonoBehaviour {
         }
 
 
-        // Buying clears the owned count for that item entirely, not by one, so one purchase uses
-        // up every copy held in inventory.
-        igot[int.Parse(Select.GetComponent<Loot>().stat.Unique)] = 0;
+        // Placing the item uses up one owned copy; the others stay in inventory.
+        igot[int.Parse(Select.GetComponent<Loot>().stat.Unique)]--;
         street[select_Street].Save();
 
         LinkUi.me.mask_all();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 public class SimStreet : MonoBehaviour {
-    public int StringPos;
+    public string StringPos;
     public int iam;
 
     /// <summary>
@@ -25,10 +25,9 @@ public class SimStreet : MonoBehaviour {
     public bool select;
     void Start()
     {
-        // The save-key suffix comes from the street's world position, so moving a street in the
-        // scene makes it lose its saved contents; two streets whose x + z truncate to the same int
-        // share keys.
-        StringPos = (int)(transform.position.x + transform.position.z);
+        // The save-key suffix comes from the street's world position, x and z each truncated, so
+        // moving a street in the scene makes it lose its saved contents.
+        StringPos = (int)transform.position.x + "_" + (int)transform.position.z;
 
         if (ES2.Exists("House" + StringPos))
         {

@@ -74,8 +74,8 @@ public class craft : MonoBehaviour {
 
         for (int i = 0; i < ineed.Length; i++)
         {
-            // Writes ineed over every fake_need slot, including sweets this recipe does not use.
-            manage.me.fake_need[i] = ineed[i];
+            // Takes each required amount out of the stock; sweets this recipe does not use keep theirs.
+            manage.me.fake_need[i] -= ineed[i];
         }
         // Reward grows with recipe index: recipe 0 pays 100, recipe 2 pays 300, added to both
         // money and score.

@@ -165,7 +165,8 @@ public class CardsTests : Play
         second.bt.onClick.Invoke();
         Assert.Equal(200, m.money);
         Assert.Equal(200, easy.me.score);
-        Assert.Equal(amount, m.fake_need[sweet]);
+        Assert.Equal(1, m.fake_need[sweet]);
+        Assert.Equal(7, m.fake_need[System.Array.IndexOf(second.ineed, 0)]);
         Assert.False(second.bt.interactable);
         Assert.Empty(Host.Errors);
     }

@@ -22,7 +22,17 @@ public class TownTests : Play
         return new List<GameObject> { l.gameObject };
     }
 
-    void Town(int house = -1)
+    static SimStreet Street(Vector3 at)
+    {
+        var s = New<SimStreet>("street");
+        s.transform.position = at;
+        foreach (var n in new[] { "house", "H", "F", "cars", "camera" }) new GameObject(n).transform.SetParent(s.transform);
+        s.Terrain = new GameObject("terrain");
+        s.col = s.gameObject.AddComponent<BoxCollider>();
+        return s;
+    }
+
+    void Town(int house = -1, int gifts = 2)
     {
         List<GameObject>[] kinds = new List<GameObject>[4];
         GameObject fx, button;
@@ -49,16 +59,13 @@ public class TownTests : Play
             var ui = New<LinkUi>("LinkUi");
             for (int i = 0; i < 9; i++) ui.masque.Add(new LinkUi.control { list = new List<GameObject>() });
 
-            street = New<SimStreet>("street");
-            foreach (var n in new[] { "house", "H", "F", "cars", "camera" }) new GameObject(n).transform.SetParent(street.transform);
-            street.Terrain = new GameObject("terrain");
-            street.col = street.gameObject.AddComponent<BoxCollider>();
+            street = Street(Vector3.zero);
             street.House = house;
 
             town = New<SimCraft>("SimCraft");
             town.House = kinds[0]; town.Man = kinds[1]; town.Woman = kinds[2]; town.Car = kinds[3];
             town.igot = new List<int> { 0, 0, 0, 0 };
-            town.Cadeau_count = 2;
+            town.Cadeau_count = gifts;
             town.cadeau_cam_pos = town.cadeau_pos = town.Cam_Start_Pos = town.Cam_Target = new GameObject("view").transform;
             town.obj_cadeau = town.obj_Upgrade = town.obj_Mariage = fx;
             town.Obj_End = new GameObject("end");
@@ -115,6 +122,29 @@ public class TownTests : Play
         Assert.Equal(gifts + 1, town.Cadeau_count);
         Assert.Equal(owned, town.igot);
         Assert.NotNull(street.obj_House);
+    }
+
+    [Fact]
+    public void Placing_one_of_two_owned_houses_keeps_the_other_and_a_street_on_its_diagonal_keeps_its_own_save()
+    {
+        Town(-1, 5);
+        for (int i = 0; i < 5; i++) town.Get_Cadeau();
+        Assert.Equal(new List<int> { 2, 1, 1, 1 }, town.igot);
+        tab.gameObject.SetActive(false);
+        tab.gameObject.SetActive(true);
+        tab.all[0].GetComponentInChildren<Button>().onClick.Invoke();
+        town.Buy();
+        Assert.Equal(1, town.igot[0]);
+
+        Host.Reset();
+        ES2.Folder = saveFolder;
+        Town();
+        SimStreet other = null;
+        Host.Build(() => other = Street(new Vector3(5, 0, -5)));
+        Host.Frames(1);
+        Assert.True(street.obj_House != null);
+        Assert.True(other.obj_House == null);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
