@@ -249,7 +249,6 @@ public class Item : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
 			}
 		}
 		placeholder.transform.SetSiblingIndex (newSiblingIndex);
-		placeholder.transform.SetSiblingIndex (0);
 		
 	}
 	

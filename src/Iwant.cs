@@ -28,7 +28,7 @@ public class Iwant : MonoBehaviour {
         nitro = Random.Range(0, 50);
         if (Check_loot)
         {
-            need = Random.Range(0,invo.me.all_food.Count-1);
+            need = Random.Range(0,invo.me.all_food.Count);
             img.sprite = invo.me.all_food[need].GetComponent<Loot>().stat.icon;
         }
         else
@@ -46,7 +46,7 @@ public class Iwant : MonoBehaviour {
     {
         if (Check_loot)
         {
-            need = Random.Range(0, invo.me.all_food.Count - 1);
+            need = Random.Range(0, invo.me.all_food.Count);
             img.sprite = invo.me.all_food[need].GetComponent<Loot>().stat.icon;
             if (gameObject.GetComponentInChildren<ChangeLook>() != null)
             {

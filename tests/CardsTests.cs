@@ -15,6 +15,7 @@ public class CardsTests : Play
         go.transform.SetParent(zone);
         var loot = go.AddComponent<Loot>();
         loot.stat.rname = name; loot.stat.Unique = name; loot.stat.cost = cost; loot.stat.sell = 12;
+        loot.stat.icon = new Sprite { name = name };
         var it = go.AddComponent<Item>();
         it.loot = loot;
         it.img = go.GetComponent<Image>();
@@ -30,8 +31,8 @@ public class CardsTests : Play
 
     void Shop(float price = 30)
     {
-        GameObject cake;
-        using (Host.Assets()) cake = Card("cake", 50, null).gameObject;
+        GameObject cake, pie;
+        using (Host.Assets()) { cake = Card("cake", 50, null).gameObject; pie = Card("pie", 50, null).gameObject; }
         Host.Build(() =>
         {
             var cards = new GameObject("cards").transform;
@@ -39,7 +40,7 @@ public class CardsTests : Play
             inv.money = 100;
             inv.txt_info = new GameObject("info").AddComponent<Text>();
             inv.son_sell = cards.gameObject.AddComponent<AudioSource>();
-            inv.all_food = new List<GameObject> { cake, cake };
+            inv.all_food = new List<GameObject> { cake, pie };
             var shop = Zone("shop", cards);
             shop.shop = true;
             inv.zone_hand = Zone("hand", cards);
@@ -60,9 +61,10 @@ public class CardsTests : Play
 
     static PointerEventData Pointer(Item card) { return new PointerEventData(null) { pointerDrag = card.gameObject }; }
 
-    static void Drag(Item card, DropZone to)
+    static void Drag(Item card, DropZone to, float x = 0)
     {
         var e = Pointer(card);
+        e.position = new Vector2(x, 0);
         card.OnBeginDrag(e);
         card.OnDrag(e);
         to.OnDrop(e);
@@ -123,6 +125,21 @@ public class CardsTests : Play
         Drag(carrot, inv.zone_hand);
         Assert.Equal(inv.zone_hand.transform, carrot.transform.parent);
         Assert.Equal(100, inv.money);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void A_card_dragged_past_its_neighbour_lands_after_it_and_the_wish_may_be_the_last_food()
+    {
+        Shop();
+        b.transform.position = new Vector3(100, 0, 0);
+        Drag(a, inv.zone_hand, 150);
+        Assert.Equal(new[] { b, a }, inv.zone_hand.igot);
+
+        var wish = Object.FindObjectOfType<Iwant>();
+        bool pie = false;
+        for (int i = 0; i < 20; i++) { wish.change(); pie |= wish.img.sprite.name == "pie"; }
+        Assert.True(pie);
         Assert.Empty(Host.Errors);
     }
 
