@@ -122,7 +122,8 @@ public class ChangeLook : MonoBehaviour
             
         }
        
-        if (obj_mask.Length != 0 && inweapon)
+        // A weapon index of -1 (mask taken off) shows no mask and leaves the sprite as it is.
+        if (obj_mask.Length != 0 && inweapon && manage.me.inweapon != -1)
         {
             obj_mask[manage.me.inweapon % obj_mask.Length].SetActive(true);
         }
@@ -155,7 +156,7 @@ public class ChangeLook : MonoBehaviour
             {
                 set_this_sprite(spr[manage.me.inperso % spr.Length]);
             }
-            if (inweapon)
+            if (inweapon && manage.me.inweapon != -1)
             {
                 set_this_sprite(spr[manage.me.inweapon % spr.Length]);
             }

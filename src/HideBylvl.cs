@@ -33,7 +33,7 @@ public class HideBylvl : MonoBehaviour
         {
             obj[manage.me.inperso % obj.Length].SetActive(true);
         }
-        if (byweapon)
+        if (byweapon && manage.me.inweapon != -1)
         {
             obj[manage.me.inweapon % obj.Length].SetActive(true);
         }

@@ -84,6 +84,27 @@ public class LookTests : Play
     }
 
     [Fact]
+    public void With_the_mask_taken_off_a_weapon_look_and_a_weapon_list_start_showing_none()
+    {
+        Character();
+        Host.Seconds(0.1f);
+        look.destroy_mask();
+        var icon = Make<ChangeLook>("icon", c =>
+        {
+            c.inweapon = true;
+            c.obj_mask = new[] { new GameObject("w0"), new GameObject("w1") };
+            foreach (var w in c.obj_mask) w.SetActive(false);
+            c.img = c.gameObject.AddComponent<Image>();
+            c.spr = new[] { new Sprite(), new Sprite() };
+        });
+        var list = Make<HideBylvl>("weapons", h => { h.bylvl = false; h.byweapon = true; h.obj = new[] { new GameObject("h0"), new GameObject("h1") }; });
+        Host.Seconds(0.1f);
+        Assert.Empty(Host.Errors);
+        Assert.DoesNotContain(icon.obj_mask.Concat(list.obj), g => g.activeSelf);
+        Assert.Null(icon.img.sprite);
+    }
+
+    [Fact]
     public void Set_mask_minus_one_takes_the_mask_off_and_hideList_shows_one_of_each_list()
     {
         Character();
