@@ -159,13 +159,13 @@ public class FootBall_Gardien : MonoBehaviour
         if (iambot)
         {
 
-            // Keeps the dive target on the keeper's own half, 2 to 80 units out from the center
-            // line.
-            pos.x = Mathf.Clamp(pos.x, -80, -2);
+            // Keeps the dive target on the keeper's own half, the side of its reference point, 2
+            // to 80 units out from the center line.
+            pos.x = Mathf.Clamp(pos.x, 2, 80);
         }
         else
         {
-            pos.x = Mathf.Clamp(pos.x, 2, 80);
+            pos.x = Mathf.Clamp(pos.x, -80, -2);
         }
 
 

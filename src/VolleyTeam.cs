@@ -58,13 +58,13 @@ public class VolleyTeam : MonoBehaviour
             ballon.follower = true;
             if (player.iambot)
             {
-                if (player.transform.position.y > 5) { ballon.boost = 5 + Random.Range(0, 3); ballon.offset_rotation.y = (150 - Random.Range(50, 100)); }
+                if (player.transform.position.y > 5 && player.transform.position.y <= 10) { ballon.boost = 5 + Random.Range(0, 3); ballon.offset_rotation.y = (150 - Random.Range(50, 100)); }
                 else if (player.transform.position.y > 10) { ballon.boost = 5 + Random.Range(0, 3); ballon.offset_rotation.y = (100 - Random.Range(50, 100)); }
                 else { ballon.boost = 5 + Random.Range(0, 3); ballon.offset_rotation.y = (150 + Random.Range(50, 100)); }
             }
             else
             {
-                if (player.transform.position.y > 5) { ballon.boost = 5 + (manage.me.wood / 25); ballon.offset_rotation.y = (150 - (manage.me.wood)); }
+                if (player.transform.position.y > 5 && player.transform.position.y <= 10) { ballon.boost = 5 + (manage.me.wood / 25); ballon.offset_rotation.y = (150 - (manage.me.wood)); }
                 else if (player.transform.position.y > 10) { ballon.boost = 5 + (manage.me.wood / 25); ballon.offset_rotation.y = 100 - (manage.me.wood); }
                 else { ballon.boost = 5 + manage.me.wood / 25; ballon.offset_rotation.y = (150 + manage.me.wood); }
 

@@ -129,6 +129,8 @@ public class BallGamesTests : Play
         Assert.Same(home, Object.FindObjectOfType<FootBall_Team>().WhoPlay);
         Assert.True(away.Ontime);
         Assert.True(away.meca.GetCurrentAnimatorStateInfo(0).IsName("CheerJump"));
+        Host.Seconds(0.3f);
+        Assert.Equal(-2f, away.Target.position.x);
         Assert.Empty(Host.Errors);
     }
 
