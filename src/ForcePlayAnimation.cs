@@ -13,8 +13,8 @@ public class ForcePlayAnimation : MonoBehaviour
 	void Start ()
 	{
         meca = this.gameObject.GetComponent<Animator>();
-        // A repeat rate of 0 makes Unity run play every frame.
-        InvokeRepeating("play",0,0);
+        // Runs play every 0.02 s; a repeat rate of 0 would run it only once.
+        InvokeRepeating("play",0,0.02f);
     }
     
     void play()

@@ -20,15 +20,14 @@ public class Parcticule_Collision : MonoBehaviour
 
     public ParticleSystem blood;
     public Sonnore sonne;
-    void Start()
+    void Awake()
     {
         ps = GetComponent<ParticleSystem>();
         collisionEvents = new List<ParticleCollisionEvent>();
     }
 
     /// <summary>
-    /// Start runs after the first OnEnable, so the layer mask is only applied on later enables,
-    /// when ps is already set.
+    /// Awake sets ps before the first OnEnable, so the layer mask is applied on every enable.
     /// </summary>
     void OnEnable()
     {

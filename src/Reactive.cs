@@ -6,12 +6,15 @@ public class Reactive : MonoBehaviour
 	public float reac = 1.5f;
 	// Use this for initialization
 	IEnumerator Start () {
-		// Hides the object for reac seconds; the coroutine keeps running, so it reappears on its
-		// own.
+		// Hides the object for reac seconds; its coroutines stop while it is inactive, so an Invoke
+		// brings it back.
 		gameObject.SetActive (false);
-		yield return  new WaitForSeconds (reac);
-		gameObject.SetActive (true);
+		Invoke ("show", reac);
+		yield break;
 
+	}
+	void show () {
+		gameObject.SetActive (true);
 	}
 	
 	// Update is called once per frame

@@ -167,9 +167,7 @@ public class ambiance : MonoBehaviour
         select = (int)di5st;
        
         
-        // Indexes colambiance with the length of collight, so colambiance must be at least as long
-        // as collight.
-        cfog = colambiance[(manage.me.inlevel + select) % collight.Length];
+        cfog = colambiance[(manage.me.inlevel + select) % colambiance.Length];
         maincolor = Color.LerpUnclamped(maincolor, cfog, lerp * Time.deltaTime);
         if (lighting != null)
             lighting.color = Color.LerpUnclamped(lighting.color, Color.LerpUnclamped(cfog,Lighter, lerp_dark_light), lerp * Time.deltaTime);
@@ -177,7 +175,7 @@ public class ambiance : MonoBehaviour
         if (change_fog)
             RenderSettings.fogColor = Color.LerpUnclamped(RenderSettings.fogColor, cfog, lerp * Time.deltaTime);
         if (change_ambiance)
-            RenderSettings.ambientSkyColor = Color.LerpUnclamped(RenderSettings.fogColor, cfog, lerp * Time.deltaTime);
+            RenderSettings.ambientSkyColor = Color.LerpUnclamped(RenderSettings.ambientSkyColor, cfog, lerp * Time.deltaTime);
         
            
         // Texture picks run only when the distance step changes.

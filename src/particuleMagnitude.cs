@@ -23,6 +23,7 @@ public class ParticuleMagnitude : MonoBehaviour {
 		party = smoke.GetComponent<ParticleSystem>();
 		old_smoke.GetComponent<ParticleSystemRenderer>().material = smoke.GetComponent<ParticleSystemRenderer>().material;
 		yield return new WaitForSeconds(1);
+		last_pos = transform.position;
 		ready = true;
 
 
@@ -43,8 +44,7 @@ public class ParticuleMagnitude : MonoBehaviour {
 			party.Emit(cout);
 				}
 		}
-	// Speed in units per second; last_pos starts at zero, so the first measured value can be
-	// large.
+	// Speed in units per second; last_pos starts where the object stood when measuring began.
 	calcul_velocity = (transform.position - last_pos) /  Time.deltaTime;
 		Magnitude = calcul_velocity.magnitude;
 		last_pos = transform.position;

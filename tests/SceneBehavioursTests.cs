@@ -89,6 +89,36 @@ public class SceneBehavioursTests : Play
     }
 
     [Fact]
+    public void Scene_effects_step_the_idle_mask_the_spray_come_back_and_tint_by_distance()
+    {
+        Level();
+        Animator idle = null;
+        ParticleSystem spray = null;
+        GameObject flash = null;
+        Host.Build(() =>
+        {
+            On<Camera>(new GameObject("cam") { tag = "MainCamera" }).transform.position = new Vector3(0, 0, 80);
+            idle = On<Animator>(new GameObject("idle"));
+            On<ForcePlayAnimation>(idle.gameObject, f => f.speed = 0.5f);
+            spray = On<ParticleSystem>(new GameObject("spray"));
+            On<Parcticule_Collision>(spray.gameObject, p => p.layerMask = 1 << 8);
+            flash = On<Reactive>(new GameObject("flash")).gameObject;
+            On<ambiance>(new GameObject("ambiance"), a =>
+            {
+                a.Active_Update = a.change_ambiance = true;
+                a.colambiance = new[] { Color.red, Color.blue };
+                a.collight = new Color[0];
+                a.TextureMat = new System.Collections.Generic.List<Texture2D> { new Texture2D() };
+            });
+        });
+        Host.Seconds(2);
+        Assert.True(idle.GetCurrentAnimatorStateInfo(0).normalizedTime > 10);
+        Assert.Equal(1 << 8, (int)spray.collision.collidesWith);
+        Assert.True(flash.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void Level_helpers_upgrade_snap_follow_mirror_tint_scroll_circle_face_reach_and_launch()
     {
         Level();
