@@ -84,6 +84,7 @@ public class Loot : MonoBehaviour {
 		} else {
 			// With no saved record, the current stats become the record.
 			Save ();
+			Calcul_Weapon_Dmg ();
 		}
 		if (gameObject.GetComponent<info>() !=null){
 			gameObject.GetComponent<info> ().stat= stat;

@@ -55,6 +55,17 @@ public class StatShopTests : Play
     }
 
     [Fact]
+    public void A_new_weapon_loot_sets_its_gun_from_its_stats_on_the_first_run()
+    {
+        var loot = Make<Loot>("gun", l => { l.gameObject.AddComponent<gWeapon>(); l.stat.Unique = "gun"; l.stat.speed_atk = 60; l.stat.mana = 30; });
+        Host.Frames(1);
+        var gun = loot.GetComponent<gWeapon>();
+        Assert.Equal(0.5f, gun.fireRate, 3);
+        Assert.Equal(30, gun.munition_max);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void A_short_purse_buys_nothing_and_the_last_purchase_locks_the_button_in_this_run_and_the_next()
     {
         for (int run = 0; run < 2; run++)
