@@ -37,8 +37,9 @@ public class MecaBot : MonoBehaviour
 
 
         yield return new WaitForSeconds(wait);
-        // OnEnable also schedules Act, so the first attack can come early alongside this delayed
-        // one.
+        // OnEnable also schedules Act, so the first attack can come early; its chain is replaced
+        // by this delayed one, so only one chain runs.
+        CancelInvoke("Act");
         Invoke("Act", Random.Range(every.x, every.y));
     }
     public void OnDisable()
@@ -66,8 +67,9 @@ public class MecaBot : MonoBehaviour
 
         if (easy.me.isfinish)
         {
-            // Cancels pending calls, but the Invoke at the end still schedules the next Act.
+            // Cancels pending calls and schedules no next Act.
             CancelInvoke();
+            return;
         }
 
         if (usebool)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -81,6 +82,22 @@ public class MovementTests : Play
         target.transform.position = new Vector3(0, 0, 5);
         Host.Seconds(2);
         Assert.True(meca.GetBool("atk"));
+    }
+
+    [Fact]
+    public void A_bot_in_reach_attacks_once_each_interval()
+    {
+        Unit("Perso", 0, new Vector3(0, 0, 5));
+        Unit("Bot", 1, Vector3.zero, true, g =>
+        {
+            g.AddComponent<Animator>();
+            g.AddComponent<cible>().cible_info = true;
+            var m = g.AddComponent<MecaBot>();
+            m.wait = 0; m.every = new Vector2(1, 1); m.usebool = false; m.usetrigger = true; m.strs = new[] { "atk" };
+        });
+        Debug.logs.Clear();
+        Host.Seconds(10.5f);
+        Assert.InRange(Debug.logs.Count(l => l == "ssatk"), 9, 11);
     }
 
     [Fact]
