@@ -101,7 +101,9 @@ public class Mobu : MonoBehaviour
         { meca.SetBool("dead", false); }
         isdead = false;
         nav.Resume();
-        // Picks a fresh target and destination right after respawn.
+        // Picks a fresh target and destination right after respawn; the pending Change is
+        // cancelled first, as Change schedules the next one itself.
+        CancelInvoke("Change");
         Change();
     }
     public void takexplosion(int dmg)

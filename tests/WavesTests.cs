@@ -103,4 +103,30 @@ public class WavesTests : Play
         Assert.True(arena.isfinish);
         Assert.True(arena.youwin);
     }
+
+    [Fact]
+    public void A_moba_unit_keeps_one_retarget_loop_through_deaths_and_respawns()
+    {
+        Make<manage>("manage");
+        Make<easy>("easy", e => e.create_car = e.create_player = e.create_boss = Tagg.erase);
+        var goal = Make<Transform>("goal");
+        var foe = Make<Transform>("foe").gameObject;
+        Make<moba>("moba", m =>
+        {
+            m.enabled = false;
+            m.team = new List<moba.Team> { new moba.Team { all = new List<GameObject> { foe } }, new moba.Team { goal = goal } };
+        });
+        var unit = Make<Mobu>("bot", u => { u.gameObject.AddComponent<NavMeshAgent>(); u.team = 1; u.Goal = goal; });
+        Host.Seconds(1);
+        for (int i = 0; i < 5; i++) { unit.Set_Dead(); Host.Seconds(3.1f); }
+        int moves = 0;
+        var last = unit.nav.destination;
+        for (int f = 0; f < 1500; f++)
+        {
+            Host.Frames(1);
+            if (unit.nav.destination != last) { moves++; last = unit.nav.destination; }
+        }
+        Assert.InRange(moves, 5, 11);
+        Assert.Empty(Host.Errors);
+    }
 }
