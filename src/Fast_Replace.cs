@@ -79,6 +79,8 @@ public class Fast_Replace : MonoBehaviour
         }
 
         GameObject[] here = GameObject.FindGameObjectsWithTag(tt.ToString());
+        // A hidden point is not found; when it is the only one, it is used again.
+        if (here.Length == 0 && Last_Pos != null) { here = new[] { Last_Pos }; }
 
         if (here.Length == 0) { Debug.Log("REPLACE FASLE"); return; }
         int find = Random.Range(0, here.Length);

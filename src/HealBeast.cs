@@ -23,8 +23,10 @@ public class HealBeast : MonoBehaviour
             Destroy(tt, 5);
             easy.me.score += UnityEngine.Random.Range(150, 300);
             // The collider stays off for 1.5 s, until after re-enables it, which keeps the player
-            // out of the trigger meanwhile.
+            // out of the trigger meanwhile; switching it off raises no trigger exit, so ready is
+            // cleared here.
             collid.enabled = false;
+            ready = false;
             Invoke("after", 1.5f);
             
         }

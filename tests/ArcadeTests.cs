@@ -279,6 +279,37 @@ public class ArcadeTests : Play
     }
 
     [Fact]
+    public void A_second_heal_in_the_pause_gives_nothing_and_the_lone_hidden_point_takes_the_station_back()
+    {
+        HealBeast h = null;
+        Collider point = null;
+        Host.Build(() =>
+        {
+            Level();
+            point = Tagged("Respawn", 10, 0);
+            h = Add<HealBeast>("station", 0, 0, typeof(Animation), typeof(BoxCollider), typeof(Fast_Replace));
+            var fr = h.GetComponent<Fast_Replace>();
+            fr.tt = Tagg.Respawn; fr.wait = 0; fr.hide_spawn = true; fr.OnY = -5;
+            h.collid = h.GetComponent<BoxCollider>();
+            foreach (var clip in new[] { "open", "close" }) h.GetComponent<Animation>().AddClip(new AnimationClip(), clip);
+            using (Host.Assets()) h.heal = new GameObject("heal");
+        });
+        Host.Send(h.gameObject, "OnTriggerEnter", Tagged("Player", 0, 0));
+        ETCInput.Press("heal");
+        Host.Frames(1);
+        int score = easy.me.score;
+        ETCInput.Press("heal");
+        Host.Frames(1);
+        Assert.Equal(score, easy.me.score);
+        Host.Seconds(1.6f);
+        Assert.False(point.gameObject.activeSelf);
+        h.transform.position = new Vector3(0, -10, 0);
+        Host.Frames(1);
+        Assert.Equal(new Vector3(10, 0, 0), h.transform.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void The_player_buttons_attack_and_call_the_mount_back()
     {
         MyPlayer p = null;
