@@ -368,6 +368,11 @@ public class Perso : MonoBehaviour, Itake<Perso,float>
 	void Start () {
 
 	if(bot)	{
+		// OnEnable has already started these when bot was set before it; they are started once.
+		CancelInvoke("bot_atk");
+		CancelInvoke("bot_change");
+		CancelInvoke("bot_jump");
+		CancelInvoke("bot_random");
 		InvokeRepeating("bot_atk",1,1);
 		InvokeRepeating("bot_change",3,3);
 		Invoke("bot_jump",UnityEngine.Random.Range(1.5f,5));
@@ -590,10 +595,10 @@ public class Perso : MonoBehaviour, Itake<Perso,float>
 		
 		}
 
-		if(gun == null && !boss)
+		if(gun == null && !boss && (target == null || target.GetComponent<Bonus>() == null))
 		{
-         // An unarmed non-boss bot heads for a random bonus and sets aggro to 0 so that it keeps
-         // moving until it touches the bonus.
+         // An unarmed non-boss bot heads for a random bonus, keeps it while it lasts, and sets
+         // aggro to 0 so that it keeps moving until it touches the bonus.
          Bonus[] go = FindObjectsOfType<Bonus>();
 		 if(go.Length!=0)
 		 {
@@ -1081,9 +1086,9 @@ public class Perso : MonoBehaviour, Itake<Perso,float>
 	  
 
           
-	 // Out_Car is a coroutine, so CancelInvoke does not stop the 3-second one started in OnEnable.
-	 // That one can still end the ride early.
-	 CancelInvoke("Out_Car");
+	 // Out_Car is a coroutine: the 3-second one started in OnEnable is stopped so that it cannot
+	 // end the ride early.
+	 StopCoroutine("Out_Car");
 	 StartCoroutine("Out_Car",10f );
 	 
 	}

@@ -94,4 +94,20 @@ public class CombatTests : Play
         Assert.Same(bot, player.last_perso_hit);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void An_unarmed_bot_keeps_to_the_bonus_it_chose()
+    {
+        PersoTests.Level();
+        Host.Build(() =>
+        {
+            foreach (var x in new[] { 10, -10 }) new GameObject("bonus", typeof(BoxCollider), typeof(Bonus)).transform.position = new Vector3(x, 0, 0);
+        });
+        var bot = PersoTests.Character("Bot", Vector3.zero, 1, true);
+        Host.Frames(2);
+        var first = bot.target;
+        Assert.NotNull(first.GetComponent<Bonus>());
+        for (int i = 0; i < 50; i++) { Host.Frames(1); Assert.Same(first, bot.target); }
+        Assert.Empty(Host.Errors);
+    }
 }
