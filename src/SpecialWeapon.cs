@@ -45,8 +45,8 @@ public class SpecialWeapon : MonoBehaviour {
 			audio.volume = Mathf.MoveTowards (audio.volume, 0, Time.deltaTime * 5);
 			if (IsInvoking ("use")) {
 				CancelInvoke ();
-				// After the first switch back, regen runs every 0.01 s, about 100 mana per second.
-				InvokeRepeating ("regen", 0.01f, 0.01f);
+				// Back to regen mode at its starting rate: +1 mana every 0.1 s.
+				InvokeRepeating ("regen", 0.1f, 0.1f);
 			}
 			fx.SetActive (false);
 				}

@@ -89,6 +89,26 @@ public class SceneBehavioursTests : Play
     }
 
     [Fact]
+    public void The_special_weapon_regens_after_use_at_its_first_rate()
+    {
+        Level();
+        Perso hero = null;
+        Host.Build(() =>
+        {
+            hero = On<Perso>(new GameObject("hero"), p => { p.stat.mana = 50; p.enabled = false; });
+            On<AudioSource>(On<SpecialWeapon>(Child("gun", hero.gameObject), w => w.fx = Child("fx", w.gameObject)).gameObject);
+        });
+        hero.secondary = true;
+        Host.Seconds(0.5f);
+        hero.secondary = false;
+        Host.Frames(1);
+        float used = hero.stat.mana;
+        Host.Seconds(1);
+        Assert.InRange(hero.stat.mana - used, 9, 11);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void Level_helpers_upgrade_snap_follow_mirror_tint_scroll_circle_face_reach_and_launch()
     {
         Level();
