@@ -211,6 +211,16 @@ public class deplace : MonoBehaviour
 
 
 	public bool wait_for_jump;
+	// A press is kept from its rendered frame until the next physics step reads it in Jump.
+	bool jump_pressed;
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Space) || ETCInput.GetButtonDown("Jump"))
+		{
+			jump_pressed = true;
+		}
+	}
 
 	public void Jump()
 	{
@@ -224,7 +234,7 @@ public class deplace : MonoBehaviour
 				if (wait_for_jump == false)
 				{
 
-					if (Input.GetKeyDown(KeyCode.Space) || ETCInput.GetButtonDown("Jump"))
+					if (jump_pressed)
 					{
 						// wait_for_jump blocks another jump for 0.25 s, after which After_Jump
 						// clears it.
@@ -255,6 +265,7 @@ public class deplace : MonoBehaviour
 			}
 			last_ground = car.isGrounded;
 		}
+		jump_pressed = false;
 
 
 
@@ -475,7 +486,7 @@ public class deplace : MonoBehaviour
 		layerMask = ~layerMask;
 		Vector3 origin = transform.position;
 		origin.y += 0.35f;
-		if (Physics.Raycast(origin, (origin + transform.forward), out hit, 0.5f, layerMask))
+		if (Physics.Raycast(origin, transform.forward, out hit, 0.5f, layerMask))
 		{
 			ground.surfaceNormal = Vector3.Lerp(ground.surfaceNormal, hit.normal, ground.lerpSpeed * Time.deltaTime);
 			return hit.collider.gameObject;
@@ -492,13 +503,13 @@ public class deplace : MonoBehaviour
 
 		Debug.DrawLine(transform.position + transform.up * 5, transform.position - transform.up * 5, Color.green, 1);
 
-		// The ray starts 5 units above the feet, so hit.distance includes those 5 units; with
-		// hit_ground_distance_set_bool left at 2, OnGroud stays false unless the surface hit is at
-		// least 3 units above the feet.
+		// The ray starts 5 units above the feet, so those 5 units are taken off hit.distance; with
+		// hit_ground_distance_set_bool left at 2, OnGroud is true while the ground is within 2 units
+		// below the feet.
 		if (Physics.Raycast(transform.position + Vector3.up * 5, Vector3.down, out hit, 100, ground.Layer_Ground))
 		{
 			ground.hit_ground_distance = hit.distance;
-			if (hit.distance > ground.hit_ground_distance_set_bool)
+			if (hit.distance - 5 > ground.hit_ground_distance_set_bool)
 			{
 				ground.OnGroud = false;
 			}

@@ -66,6 +66,23 @@ public class MovementTests : Play
     }
 
     [Fact]
+    public void A_jump_pressed_on_a_frame_without_a_physics_step_still_jumps()
+    {
+        Time.fixedDeltaTime = 0.04f;
+        var walker = Unit("Perso", 0, Vector3.zero, false, g => { g.AddComponent<CharacterController>().center = Vector3.up; g.AddComponent<Animator>(); g.AddComponent<deplace>().can_jump = true; });
+        Host.Seconds(1);
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Press(KeyCode.Space);
+            Host.Seconds(0.2f);
+            Assert.True(walker.transform.position.y > 0.5f);
+            Host.Seconds(3.01f);
+            Assert.Equal(0f, walker.transform.position.y, 3);
+        }
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void A_bot_attacks_only_a_target_within_its_distance()
     {
         var target = Unit("Perso", 0, new Vector3(0, 0, 10));
