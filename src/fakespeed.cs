@@ -89,9 +89,9 @@ public class fakespeed : MonoBehaviour {
 
         tt = tt + Time.deltaTime;
 
-        // Speed climbs 1.5 per rendered frame, so acceleration depends on frame rate; capped at
-        // move_max.
-        speed = Mathf.Clamp(speed + 1.5f, 0, move_max);
+        // Speed climbs 1.5 per physics step's worth of frame time (75 per second at the default
+        // 0.02 s step), whatever the frame rate; capped at move_max.
+        speed = Mathf.Clamp(speed + 1.5f * Time.deltaTime / Time.fixedDeltaTime, 0, move_max);
 
         if (easy.me.isfinish)
         {
@@ -100,8 +100,9 @@ public class fakespeed : MonoBehaviour {
         }
 
 
-        // Velocity is scaled by deltaTime, so effective speed also varies with frame rate.
-        rig.velocity = transform.forward * Time.deltaTime * (speed + boost);
+        // Velocity is scaled by the fixed physics step, not the frame time, so the travel speed
+        // does not vary with frame rate.
+        rig.velocity = transform.forward * Time.fixedDeltaTime * (speed + boost);
 
         // Boost fades at 600 units per second; a 1200 boost lasts 2 seconds.
         boost = Mathf.MoveTowards(boost, 0, Time.deltaTime * 600);
