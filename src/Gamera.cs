@@ -59,7 +59,7 @@ public class Gamera : MonoBehaviour
             }
         }
 
-        if(follow)
+        if(follow && easy.me.inpot[iam].perso != null)
         {
             var p = easy.me.inpot[iam].perso.transform.position;
             // Follow mode only moves along z; the camera keeps its own x and y.
@@ -151,7 +151,7 @@ public class Gamera : MonoBehaviour
             Quaternion q = Quaternion.LookRotation (targetDirection);
             transform.rotation = Quaternion.Lerp (transform.rotation,q,Time.fixedDeltaTime * lerp_look  ); 
 
-            var p = transform.position;
+            var p = targetPosition + Offset_move;
             var move = Vector3.MoveTowards(transform.position, p, Time.fixedDeltaTime * lerp_move);
             if(inmove!=null)
             {

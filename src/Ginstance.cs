@@ -26,7 +26,7 @@ public class Ginstance : MonoBehaviour
     {
         int pl = pos.Length;
         Vector3 player_position = easy.me.iam.transform.position;
-        for (int i = pl-1; i > 0; i--)
+        for (int i = pl-1; i >= 0; i--)
         {
             if (pos[i].transform.childCount == 0 && Vector3.Distance(pos[i].transform.position,player_position)<600)
             {
