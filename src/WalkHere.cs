@@ -38,7 +38,7 @@ public class WalkHere : MonoBehaviour
 
         if (target != null)
         {
-            rig.velocity = transform.forward * speed * Time.deltaTime;
+            rig.velocity = transform.forward * speed * Time.fixedDeltaTime;
             Vector3 look = target.position;
             look.y = transform.position.y;
             transform.LookAt(look);
