@@ -26,7 +26,6 @@ public class Translate : MonoBehaviour
     public List<string> str;
     public string path;
     public List<AllLangue> all = new List<AllLangue>();
-    private string translatedText = string.Empty;
 
     private IEnumerator Start()
     {
